@@ -1,0 +1,11 @@
+/// <summary>
+/// Adds raw byte access on top of the writer; GetLength may return null.
+/// </summary>
+internal interface IBinaryBuffer : IValueWriter
+{
+	byte[] ReadBytes();
+
+	void WriteBytes(byte[] p0);
+
+	System.Nullable<int> GetLength();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// One-time setup hook with no arguments and no result.
+/// </summary>
+internal interface IInitializable
+{
+	void Initialize();
+}

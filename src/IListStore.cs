@@ -1,0 +1,13 @@
+/// <summary>
+/// Keeps a prefix string alongside its list of items.
+/// </summary>
+internal interface IListStore
+{
+	string GetPrefix();
+
+	System.Collections.Generic.List<string> GetItems();
+
+	void SetPrefix(string p0);
+
+	void SetItems(System.Collections.Generic.List<string> p0);
+}

@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// Pages are addressed by Uri.
+/// </summary>
+internal interface INavigator
+{
+	void Navigate(Uri p0);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Each call is expected to hand back an OperationResult.
+/// </summary>
+internal interface IResultFactory
+{
+	OperationResult CreateResult();
+}

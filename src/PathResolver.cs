@@ -1,0 +1,80 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Runtime.CompilerServices;
+
+/// <summary>
+/// Picks the settings file location once at construction; the fields are not recomputed if the file
+/// appears or disappears later.
+/// </summary>
+internal sealed class PathResolver : ITextProvider
+{
+    public bool ConfigFileExists;
+    public string ResolvedConfigPath;
+    public string FallbackConfigPath;
+
+    public PathResolver()
+    {
+        var str = Path.Combine(Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName), UriResources.adf(-1267397312));
+        // The existence check must run before the branch below, because IsEmpty only returns this
+        // flag.
+        checked { SetConfigFileExists(File.Exists(str)); }
+        checked
+        {
+            // When a file sits next to the executable, both paths point at it, so the fallback
+            // never leads elsewhere.
+            if (IsEmpty())
+            {
+                SetResolvedConfigPath(str);
+                SetFallbackConfigPath(str);
+            }
+            else
+            {
+                // A null message collapses to an empty segment, so Path.Combine drops that level
+                // instead of throwing.
+                SetResolvedConfigPath(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), GetTitle(), GetMessage() ?? string.Empty, UriResources.adf(-1267397290)));
+                SetFallbackConfigPath(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), GetTitle(), GetMessage() ?? string.Empty, UriResources.adf(-1267397290)));
+            }
+        }
+    }
+
+    public string GetTitle()
+    {
+        return UriResources.adf(-1267397268);
+    }
+
+    public string GetMessage()
+    {
+        return UriResources.adf(-1267400587);
+    }
+
+    public bool IsEmpty()
+    {
+        return ConfigFileExists;
+    }
+
+    private void SetConfigFileExists(bool value)
+    {
+        ConfigFileExists = value;
+    }
+
+    public string GetLabel()
+    {
+        return ResolvedConfigPath;
+    }
+
+    private void SetResolvedConfigPath(string value)
+    {
+        ResolvedConfigPath = value;
+    }
+
+    public string GetFallbackConfigPath()
+    {
+        return FallbackConfigPath;
+    }
+
+    private void SetFallbackConfigPath(string value)
+    {
+        FallbackConfigPath = value;
+    }
+}
