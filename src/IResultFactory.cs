@@ -1,7 +1,7 @@
 /// <summary>
-/// Each call is expected to hand back an OperationResult.
+/// Each call is expected to hand back an OperationOutcome.
 /// </summary>
 internal interface IResultFactory
 {
-	OperationResult CreateResult();
+	App.TransitionViews.OperationOutcome CreateResult();
 }

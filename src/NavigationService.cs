@@ -18,10 +18,9 @@ internal sealed class NavigationService : IStorageManager
         {
             throw new ArgumentNullException();
         }
-        // File.GetAttributes throws FileNotFoundException or DirectoryNotFoundException for a
-        // missing path, so no method here returns a value for an absent item.
-        var fileInfo = File.GetAttributes(file.Path);
-        return (fileInfo & FileAttributes.Archive) == FileAttributes.Archive;
+        // Apart from Exists, the attribute members read File.GetAttributes, which throws
+        // FileNotFoundException or DirectoryNotFoundException for a missing path.
+        return File.Exists(file.Path);
     }
     public bool Exists(IFolder folder)
     {
@@ -29,10 +28,7 @@ internal sealed class NavigationService : IStorageManager
         {
             throw new ArgumentNullException();
         }
-        // File.GetAttributes also accepts folder paths, so the folder overloads reuse it instead
-        // of a Directory call.
-        var fileInfo = File.GetAttributes(folder.Path);
-        return (fileInfo & FileAttributes.Archive) == FileAttributes.Archive;
+        return Directory.Exists(folder.Path);
     }
     public void SetReadOnly(IFile file, bool value)
     {
@@ -45,13 +41,13 @@ internal sealed class NavigationService : IStorageManager
         var fileInfo = File.GetAttributes(file.Path);
         // The item is written only when the flag differs from the requested value; a matching
         // state makes the call a no-op.
-        if (value && !((fileInfo & FileAttributes.Archive) == FileAttributes.Archive))
+        if (value && !((fileInfo & FileAttributes.ReadOnly) == FileAttributes.ReadOnly))
         {
-            File.SetAttributes(file.Path, fileInfo | FileAttributes.Archive);
+            File.SetAttributes(file.Path, fileInfo | FileAttributes.ReadOnly);
         }
-        else if (!value && (fileInfo & FileAttributes.Archive) == FileAttributes.Archive)
+        else if (!value && (fileInfo & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
         {
-            File.SetAttributes(file.Path, fileInfo & ~FileAttributes.Archive);
+            File.SetAttributes(file.Path, fileInfo & ~FileAttributes.ReadOnly);
         }
     }
     public void SetReadOnly(IFolder folder, bool value)
@@ -60,16 +56,17 @@ internal sealed class NavigationService : IStorageManager
         {
             throw new ArgumentNullException();
         }
-        // Same read-then-write rule as the file overload; a missing folder throws from
-        // GetAttributes before anything changes.
+        // File.GetAttributes also accepts folder paths, so the folder overloads reuse it instead
+        // of a Directory call. Same read-then-write rule as the file overload; a missing folder
+        // throws from GetAttributes before anything changes.
         var fileInfo = File.GetAttributes(folder.Path);
-        if (value && !((fileInfo & FileAttributes.Archive) == FileAttributes.Archive))
+        if (value && !((fileInfo & FileAttributes.ReadOnly) == FileAttributes.ReadOnly))
         {
-            File.SetAttributes(folder.Path, fileInfo | FileAttributes.Archive);
+            File.SetAttributes(folder.Path, fileInfo | FileAttributes.ReadOnly);
         }
-        else if (!value && (fileInfo & FileAttributes.Archive) == FileAttributes.Archive)
+        else if (!value && (fileInfo & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
         {
-            File.SetAttributes(folder.Path, fileInfo & ~FileAttributes.Archive);
+            File.SetAttributes(folder.Path, fileInfo & ~FileAttributes.ReadOnly);
         }
     }
     public bool IsHidden(IFile file)
@@ -79,7 +76,7 @@ internal sealed class NavigationService : IStorageManager
             throw new ArgumentNullException();
         }
         var fileInfo = File.GetAttributes(file.Path);
-        return (fileInfo & FileAttributes.Compressed) == FileAttributes.Compressed;
+        return (fileInfo & FileAttributes.Hidden) == FileAttributes.Hidden;
     }
     public bool IsHidden(IFolder folder)
     {
@@ -88,7 +85,7 @@ internal sealed class NavigationService : IStorageManager
             throw new ArgumentNullException();
         }
         var fileInfo = File.GetAttributes(folder.Path);
-        return (fileInfo & FileAttributes.Compressed) == FileAttributes.Compressed;
+        return (fileInfo & FileAttributes.Hidden) == FileAttributes.Hidden;
     }
     public bool CanRead(IFile file)
     {
@@ -115,7 +112,7 @@ internal sealed class NavigationService : IStorageManager
             throw new ArgumentNullException();
         }
         var fileInfo = File.GetAttributes(file.Path);
-        return (fileInfo & FileAttributes.Hidden) == FileAttributes.Hidden;
+        return (fileInfo & FileAttributes.ReadOnly) != FileAttributes.ReadOnly;
     }
     public bool CanWrite(IFolder folder)
     {
@@ -124,7 +121,7 @@ internal sealed class NavigationService : IStorageManager
             throw new ArgumentNullException();
         }
         var fileInfo = File.GetAttributes(folder.Path);
-        return (fileInfo & FileAttributes.Hidden) == FileAttributes.Hidden;
+        return (fileInfo & FileAttributes.ReadOnly) != FileAttributes.ReadOnly;
     }
     public void SetHidden(IFile file, bool value)
     {
@@ -165,7 +162,7 @@ internal sealed class NavigationService : IStorageManager
             throw new ArgumentNullException();
         }
         var fileInfo = File.GetAttributes(file.Path);
-        return !((fileInfo & FileAttributes.NotContentIndexed) == FileAttributes.NotContentIndexed);
+        return (fileInfo & FileAttributes.System) == FileAttributes.System;
     }
     public bool IsSystem(IFolder folder)
     {
@@ -174,7 +171,7 @@ internal sealed class NavigationService : IStorageManager
             throw new ArgumentNullException();
         }
         var fileInfo = File.GetAttributes(folder.Path);
-        return !((fileInfo & FileAttributes.NotContentIndexed) == FileAttributes.NotContentIndexed);
+        return (fileInfo & FileAttributes.System) == FileAttributes.System;
     }
     public bool IsArchive(IFile file)
     {
@@ -183,7 +180,7 @@ internal sealed class NavigationService : IStorageManager
             throw new ArgumentNullException();
         }
         var fileInfo = File.GetAttributes(file.Path);
-        return (fileInfo & FileAttributes.ReadOnly) == FileAttributes.ReadOnly;
+        return (fileInfo & FileAttributes.Archive) == FileAttributes.Archive;
     }
     public bool IsArchive(IFolder folder)
     {
@@ -192,7 +189,7 @@ internal sealed class NavigationService : IStorageManager
             throw new ArgumentNullException();
         }
         var fileInfo = File.GetAttributes(folder.Path);
-        return (fileInfo & FileAttributes.ReadOnly) == FileAttributes.ReadOnly;
+        return (fileInfo & FileAttributes.Archive) == FileAttributes.Archive;
     }
     public void SetArchive(IFile file, bool value)
     {
@@ -201,13 +198,13 @@ internal sealed class NavigationService : IStorageManager
             throw new ArgumentNullException();
         }
         var fileInfo = File.GetAttributes(file.Path);
-        if (value && !((fileInfo & FileAttributes.ReadOnly) == FileAttributes.ReadOnly))
+        if (value && !((fileInfo & FileAttributes.Archive) == FileAttributes.Archive))
         {
-            File.SetAttributes(file.Path, fileInfo | FileAttributes.ReadOnly);
+            File.SetAttributes(file.Path, fileInfo | FileAttributes.Archive);
         }
-        else if (!value && (fileInfo & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
+        else if (!value && (fileInfo & FileAttributes.Archive) == FileAttributes.Archive)
         {
-            File.SetAttributes(file.Path, fileInfo & ~FileAttributes.ReadOnly);
+            File.SetAttributes(file.Path, fileInfo & ~FileAttributes.Archive);
         }
     }
     public void SetArchive(IFolder folder, bool value)
@@ -217,13 +214,13 @@ internal sealed class NavigationService : IStorageManager
             throw new ArgumentNullException();
         }
         var fileInfo = File.GetAttributes(folder.Path);
-        if (value && !((fileInfo & FileAttributes.ReadOnly) == FileAttributes.ReadOnly))
+        if (value && !((fileInfo & FileAttributes.Archive) == FileAttributes.Archive))
         {
-            File.SetAttributes(folder.Path, fileInfo | FileAttributes.ReadOnly);
+            File.SetAttributes(folder.Path, fileInfo | FileAttributes.Archive);
         }
-        else if (!value && (fileInfo & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
+        else if (!value && (fileInfo & FileAttributes.Archive) == FileAttributes.Archive)
         {
-            File.SetAttributes(folder.Path, fileInfo & ~FileAttributes.ReadOnly);
+            File.SetAttributes(folder.Path, fileInfo & ~FileAttributes.Archive);
         }
     }
     public bool IsTemporary(IFile file)
@@ -233,7 +230,7 @@ internal sealed class NavigationService : IStorageManager
             throw new ArgumentNullException();
         }
         var fileInfo = File.GetAttributes(file.Path);
-        return (fileInfo & FileAttributes.System) == FileAttributes.System;
+        return (fileInfo & FileAttributes.Temporary) == FileAttributes.Temporary;
     }
     public bool IsTemporary(IFolder folder)
     {
@@ -242,7 +239,7 @@ internal sealed class NavigationService : IStorageManager
             throw new ArgumentNullException();
         }
         var fileInfo = File.GetAttributes(folder.Path);
-        return (fileInfo & FileAttributes.System) == FileAttributes.System;
+        return (fileInfo & FileAttributes.Temporary) == FileAttributes.Temporary;
     }
     public void SetTemporary(IFile file, bool value)
     {
@@ -251,13 +248,13 @@ internal sealed class NavigationService : IStorageManager
             throw new ArgumentNullException();
         }
         var fileInfo = File.GetAttributes(file.Path);
-        if (value && !((fileInfo & FileAttributes.System) == FileAttributes.System))
+        if (value && !((fileInfo & FileAttributes.Temporary) == FileAttributes.Temporary))
         {
-            File.SetAttributes(file.Path, fileInfo | FileAttributes.System);
+            File.SetAttributes(file.Path, fileInfo | FileAttributes.Temporary);
         }
-        else if (!value && (fileInfo & FileAttributes.System) == FileAttributes.System)
+        else if (!value && (fileInfo & FileAttributes.Temporary) == FileAttributes.Temporary)
         {
-            File.SetAttributes(file.Path, fileInfo & ~FileAttributes.System);
+            File.SetAttributes(file.Path, fileInfo & ~FileAttributes.Temporary);
         }
     }
     public void SetTemporary(IFolder folder, bool value)
@@ -267,16 +264,16 @@ internal sealed class NavigationService : IStorageManager
             throw new ArgumentNullException();
         }
         var fileInfo = File.GetAttributes(folder.Path);
-        if (value && !((fileInfo & FileAttributes.System) == FileAttributes.System))
+        if (value && !((fileInfo & FileAttributes.Temporary) == FileAttributes.Temporary))
         {
-            File.SetAttributes(folder.Path, fileInfo | FileAttributes.System);
+            File.SetAttributes(folder.Path, fileInfo | FileAttributes.Temporary);
         }
-        else if (!value && (fileInfo & FileAttributes.System) == FileAttributes.System)
+        else if (!value && (fileInfo & FileAttributes.Temporary) == FileAttributes.Temporary)
         {
-            File.SetAttributes(folder.Path, fileInfo & ~FileAttributes.System);
+            File.SetAttributes(folder.Path, fileInfo & ~FileAttributes.Temporary);
         }
     }
-    public async Task<int> CountItems(IFolder folder)
+    public async Task<int> CountFolders(IFolder folder)
     {
         // The null check runs inside Task.Run, so a null folder appears as a faulted task when
         // awaited, not as a synchronous throw.
@@ -319,7 +316,7 @@ internal sealed class NavigationService : IStorageManager
             return info.Length;
         });
     }
-    public async Task<int> CountEntries(IFolder folder)
+    public async Task<int> CountItems(IFolder folder)
     {
         return await Task.Run(() =>
         {
@@ -329,7 +326,7 @@ internal sealed class NavigationService : IStorageManager
             }
             var info = new DirectoryInfo(folder.Path);
             // Files and subfolders of the top level together, so with no change between calls this
-            // equals CountItems plus CountFiles.
+            // equals CountFolders plus CountFiles.
             return info.GetFileSystemInfos().Length;
         });
     }
@@ -435,7 +432,7 @@ internal sealed class NavigationService : IStorageManager
         {
             throw new ArgumentNullException();
         }
-        return File.GetLastWriteTimeUtc(file.Path);
+        return File.GetLastAccessTimeUtc(file.Path);
     }
     public DateTime GetLastAccessTime(IFolder folder)
     {
@@ -443,7 +440,7 @@ internal sealed class NavigationService : IStorageManager
         {
             throw new ArgumentNullException();
         }
-        return Directory.GetLastWriteTimeUtc(folder.Path);
+        return Directory.GetLastAccessTimeUtc(folder.Path);
     }
     public void SetLastAccessTime(IFile file, DateTime value)
     {
@@ -451,7 +448,7 @@ internal sealed class NavigationService : IStorageManager
         {
             throw new ArgumentNullException();
         }
-        File.SetLastWriteTimeUtc(file.Path, value);
+        File.SetLastAccessTimeUtc(file.Path, value);
     }
     public void SetLastAccessTime(IFolder folder, DateTime value)
     {
@@ -459,7 +456,7 @@ internal sealed class NavigationService : IStorageManager
         {
             throw new ArgumentNullException();
         }
-        Directory.SetLastWriteTimeUtc(folder.Path, value);
+        Directory.SetLastAccessTimeUtc(folder.Path, value);
     }
     public DateTime GetLastWriteTime(IFile file)
     {
@@ -467,7 +464,7 @@ internal sealed class NavigationService : IStorageManager
         {
             throw new ArgumentNullException();
         }
-        return File.GetLastAccessTimeUtc(file.Path);
+        return File.GetLastWriteTimeUtc(file.Path);
     }
     public DateTime GetLastWriteTime(IFolder folder)
     {
@@ -475,7 +472,7 @@ internal sealed class NavigationService : IStorageManager
         {
             throw new ArgumentNullException();
         }
-        return Directory.GetLastAccessTimeUtc(folder.Path);
+        return Directory.GetLastWriteTimeUtc(folder.Path);
     }
     public void SetLastWriteTime(IFile file, DateTime value)
     {
@@ -483,7 +480,7 @@ internal sealed class NavigationService : IStorageManager
         {
             throw new ArgumentNullException();
         }
-        File.SetLastAccessTimeUtc(file.Path, value);
+        File.SetLastWriteTimeUtc(file.Path, value);
     }
     public void SetLastWriteTime(IFolder folder, DateTime value)
     {
@@ -491,6 +488,6 @@ internal sealed class NavigationService : IStorageManager
         {
             throw new ArgumentNullException();
         }
-        Directory.SetLastAccessTimeUtc(folder.Path, value);
+        Directory.SetLastWriteTimeUtc(folder.Path, value);
     }
 }

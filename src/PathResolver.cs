@@ -68,7 +68,7 @@ internal sealed class PathResolver : ITextProvider
         ResolvedConfigPath = value;
     }
 
-    public string GetFallbackConfigPath()
+    public string GetDescription()
     {
         return FallbackConfigPath;
     }

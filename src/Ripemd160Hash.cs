@@ -14,7 +14,7 @@ internal sealed class Ripemd160Hash : BlockHashAlgorithm
     {
     }
 
-    public override void Initialize()
+    public override void Flush()
     {
         // Starting words for the second line. They must differ from the first line's words, or the
         // two lines would start out identical.
@@ -23,7 +23,7 @@ internal sealed class Ripemd160Hash : BlockHashAlgorithm
         zz[6] = 0x89ABCDEF;
         zz[7] = 0x01234567;
 
-        base.Initialize();
+        base.Flush();
     }
 
     protected override void ProcessBlock(byte[] input, int inOff)

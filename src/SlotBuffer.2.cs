@@ -2,9 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 
 internal abstract partial class SlotBuffer : SizedBufferBase, ISlotSource, IBufferReader, IBufferWriter, IValueWriter {
-	protected readonly uint[] doubleSlots;
-	protected int cursor;
-	protected uint[] spareSlots;
 	protected static readonly uint[] Constants32;
 	protected static readonly uint[] Constants64;
 	protected static readonly uint[] Initial224;
@@ -12,9 +9,9 @@ internal abstract partial class SlotBuffer : SizedBufferBase, ISlotSource, IBuff
 	protected static readonly uint[] Initial384;
 	protected static readonly uint[] Initial512;
 
-	protected override void Pad() {
+	protected override void ApplyPadding() {
 		// Length is counted in bits, so 3 bytes written gives 24.
-		var bitLengthOfOutput = this.byteCount * 8UL;
+		var bitLengthOfOutput = this.ByteCount * 8UL;
 		int metadataPadding = GetSize() - HashAlgorithmInfo.GetLengthSize();
 		var targetPartitionSize = new byte[metadataPadding + (64 / 8)];
 		// The first padding byte is 0x80, the single 1 bit that starts SHA-2 padding.

@@ -80,10 +80,23 @@ public class BackgroundTaskViewModel : ViewModelBase
             controller = new TaskController();
             // The call is not awaited, so the command returns at once and the work's own code must
             // move Status and report results.
-            RunWorkAsync(parameter, cancellationSource.Token, controller.GetToken());
+            RunWorkAsync(parameter, cancellationSource.Token, controller.GetWaiter());
         }
     }
     
+    /// <summary>
+    /// Whether the last EnsureNoErrors found errors.
+    /// </summary>
+    public bool HasErrors { get; protected set; }
+
+    /// <summary>
+    /// Checks for errors before a run; a subclass extends it and sets HasErrors for what it finds.
+    /// </summary>
+    protected virtual void EnsureNoErrors()
+    {
+        HasErrors = false;
+    }
+
     /// <summary>
     /// Hook for subclasses to read the command parameter or prepare state before validation; does
     /// nothing by default.
@@ -116,7 +129,7 @@ public class BackgroundTaskViewModel : ViewModelBase
         {
             if (!controller.IsPaused)
             {
-                controller.Pause();
+                controller.PauseAsync();
             }
         }
     }
@@ -142,7 +155,7 @@ public class BackgroundTaskViewModel : ViewModelBase
         {
             if (controller.IsPaused)
             {
-                controller.UnPause();
+                controller.Resume();
             }
         }
     }
@@ -179,7 +192,7 @@ public class BackgroundTaskViewModel : ViewModelBase
         {
             if (controller.IsPaused)
             {
-                controller.UnPause();
+                controller.Resume();
             }
         }
     }
@@ -211,6 +224,16 @@ public class BackgroundTaskViewModel : ViewModelBase
         }
 
         CreateDepthTreeViewItems();
+    }
+
+    /// <summary>
+    /// Puts the model back where a new one starts: Idle, with no result.
+    /// </summary>
+    private void CreateDepthTreeViewItems()
+    {
+        Status = TaskStatus.Idle;
+        CurrentResultKind = null;
+        CurrentResultError = null;
     }
     #endregion
 
@@ -335,8 +358,7 @@ public class BackgroundTaskViewModel : ViewModelBase
             if (resultActionKind != value)
             {
                 resultActionKind = value;
-                // The raised name differs from the property name CurrentResultKind.
-                RaisePropertyChanged("ResultActionKind");
+                RaisePropertyChanged("CurrentResultKind");
             }
         }
     }
@@ -356,8 +378,7 @@ public class BackgroundTaskViewModel : ViewModelBase
             if (resultErrorMessage != value)
             {
                 resultErrorMessage = value;
-                // The raised name differs from the property name CurrentResultError.
-                RaisePropertyChanged("ResultErrorMessage");
+                RaisePropertyChanged("CurrentResultError");
             }
         }
     }

@@ -71,7 +71,7 @@ internal sealed class XmlFileSettingsProvider : SettingsProvider
         this.ApplicationName = this.ApplicationSettingsClass().GetMessage();
 
         this.UserFilePath(this.ApplicationSettingsClass().GetLabel());
-        this.AppFilePath(this.ApplicationSettingsClass().ApplicationSettingsFilePath());
+        this.AppFilePath(this.ApplicationSettingsClass().GetDescription());
 
         base.Initialize(this.ApplicationName, values);
     }

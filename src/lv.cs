@@ -40,7 +40,7 @@ internal sealed class SpongeCore : SizedBufferBase, ISlotSource, IBufferReader, 
         }
     }
 
-    protected override byte[] SqueezeBytes()
+    protected override byte[] GetDigestBytes()
     {
         uint[] output = new uint[GetCount() / 4];
         for (int i = 0; i < GetCount() / 8; i++)
@@ -52,7 +52,7 @@ internal sealed class SpongeCore : SizedBufferBase, ISlotSource, IBufferReader, 
         return LittleEndianReader.ToBytes(output, 0, -1);
     }
 
-    protected override void AbsorbBlock(byte[] data, int offset)
+    protected override void ProcessBlock(byte[] data, int offset)
     {
         uint[] words = LittleEndianReader.ToUInt32Array(data, offset, GetSize());
         for (int i = 0; i < 3; i++)
@@ -88,7 +88,7 @@ internal sealed class SpongeCore : SizedBufferBase, ISlotSource, IBufferReader, 
         for (int i = 0; i < 19; i++)
         {
             // 7 and 19 are coprime, so 7*i%19 visits every word once.
-            mill[i] = BitOps.RotateLeft(temp[7 * i % 19], i * (i + 1) / 2);
+            mill[i] = BitOperations.RotateRight(temp[7 * i % 19], i * (i + 1) / 2);
         }
 
         for (int i = 0; i < 19; i++)

@@ -1,4 +1,5 @@
 using System;
+using App.TransitionViews;
 
 internal static class Program
 {

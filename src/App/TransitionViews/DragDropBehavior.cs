@@ -9,7 +9,7 @@ namespace App.TransitionViews
     /// </summary>
     internal sealed class DragDropBehavior
     {
-        public static readonly DependencyProperty DragDropCommandProperty = DependencyProperty.RegisterAttached(StringLookup.adf(-1267396885), typeof(ICommand), typeof(DragDropBehavior), new PropertyMetadata(null, OnDragDropCommandChanged));
+        public static readonly DependencyProperty DragDropCommandProperty = DependencyProperty.RegisterAttached(UriResources.adf(-1267396885), typeof(ICommand), typeof(DragDropBehavior), new PropertyMetadata(null, OnDragDropCommandChanged));
 
         public static ICommand GetDragDrop(DependencyObject target)
         {
@@ -25,13 +25,16 @@ namespace App.TransitionViews
         {
             if (target is UIElement element)
             {
-                // Replacing one non-null command with another adds the handlers a second time, so
-                // each drop would run the command twice.
+                // Replacing one non-null command with another keeps the handlers already added, so
+                // each drop runs the command once.
                 if (e.NewValue != null)
                 {
-                    element.PreviewDragOver += OnPreviewDragOver;
-                    element.DragOver += OnDragOver;
-                    element.Drop += OnDrop;
+                    if (e.OldValue == null)
+                    {
+                        element.PreviewDragOver += OnPreviewDragOver;
+                        element.DragOver += OnDragOver;
+                        element.Drop += OnDrop;
+                    }
                 }
                 else
                 {

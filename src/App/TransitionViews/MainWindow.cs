@@ -6,11 +6,9 @@ using System.Windows.Media.Animation;
 using System.Windows.Controls;
 
 using Microsoft.Win32;
-using MahApps.Metro;
 using GalaSoft.MvvmLight.Messaging;
 using System.Windows.Controls.Primitives;
 using MahApps.Metro.Controls;
-using MahApps.Metro.Controls.Dialogs;
 using PCLStorage;
 using GalaSoft.MvvmLight.Ioc;
 
@@ -37,50 +35,50 @@ namespace App.TransitionViews
             Messenger.Default.Register<ConfirmationMessage>(this, async message =>
             {
                 OpenFileDialog dialog = new OpenFileDialog();
-                dialog.Filter = message.aia();
-                dialog.FilterIndex = message.aic();
+                dialog.Filter = message.GetMessage();
+                dialog.FilterIndex = message.GetDelay();
                 dialog.Title = message.Title;
-                dialog.Multiselect = message.ahy();
+                dialog.Multiselect = message.GetIsCancelable();
                 dialog.ValidateNames = true;
 
                 bool? dialogResult = dialog.ShowDialog();
-                if (message.aie() != null)
+                if (message.GetCallback() != null)
                 {
                     ConfirmationResult result = new ConfirmationResult();
                     if (dialogResult == true)
                     {
                         IFile file = await FileSystem.Current.GetFileFromPathAsync(dialog.FileName);
-                        result.xm(file);
+                        result.SetFile(file);
 
                         foreach (string fileName in dialog.FileNames)
                         {
                             IFile selectedFile = await FileSystem.Current.GetFileFromPathAsync(fileName);
-                            result.xn().Add(selectedFile);
+                            result.GetFiles().Add(selectedFile);
                         }
                     }
 
-                    message.aie().Invoke(result);
+                    message.GetCallback().Invoke(result);
                 }
             });
 
             Messenger.Default.Register<SaveFileRequest>(this, request =>
             {
                 SaveFileDialog dialog = new SaveFileDialog();
-                dialog.Filter = request.yo();
-                dialog.FilterIndex = request.yq();
+                dialog.Filter = request.GetMessage();
+                dialog.FilterIndex = request.GetDelay();
                 dialog.Title = request.Title;
                 dialog.ValidateNames = true;
 
                 bool? dialogResult = dialog.ShowDialog();
-                if (request.ys() != null)
+                if (request.GetCallback() != null)
                 {
                     SaveFileResult result = new SaveFileResult();
                     if (dialogResult == true)
                     {
-                        result.bcf(dialog.FileName);
+                        result.SetText(dialog.FileName);
                     }
 
-                    request.ys().Invoke(result);
+                    request.GetCallback().Invoke(result);
                 }
             });
 
@@ -90,16 +88,16 @@ namespace App.TransitionViews
                 dialog.Description = message.Title;
                 bool? dialogResult = dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK;
 
-                if (message.ajj() != null)
+                if (message.GetCallback() != null)
                 {
                     ChoiceResult result = new ChoiceResult();
                     if (dialogResult == true)
                     {
                         IFolder folder = await FileSystem.Current.GetFolderFromPathAsync(dialog.SelectedPath);
-                        result.aln(folder);
+                        result.SetFolder(folder);
                     }
 
-                    message.ajj().Invoke(result);
+                    message.GetCallback().Invoke(result);
                 }
             });
         }
@@ -109,7 +107,7 @@ namespace App.TransitionViews
             MainViewModel viewModel = DataContext as MainViewModel;
             if (viewModel != null)
             {
-                viewModel.afa();
+                viewModel.Cleanup();
             }
 
             base.OnClosing(e);
@@ -125,7 +123,7 @@ namespace App.TransitionViews
             }
             _contentLoaded = true;
 
-            Uri resourceLocator = new Uri(StringLookup.adf(-1267397991), System.UriKind.Relative);
+            Uri resourceLocator = new Uri(UriResources.adf(-1267397991), System.UriKind.Relative);
             System.Windows.Application.LoadComponent(this, resourceLocator);
         }
 

@@ -61,7 +61,7 @@ namespace App.TransitionViews {
 
     private sealed class SelectorSyncHandler {
       private readonly Selector selector;
-      private ListSynchronizer synchronizer;
+      private CollectionSynchronizer synchronizer;
 
       internal SelectorSyncHandler(Selector selector) {
         this.selector = selector;
@@ -73,12 +73,12 @@ namespace App.TransitionViews {
         if (items != null) {
           // A new synchronizer is created for each attach, pairing the control's selection with
           // the bound list.
-          synchronizer = new ListSynchronizer(GetSyncedItems(selector), items);
-          synchronizer.StartSynchronizing();
+          synchronizer = new CollectionSynchronizer(GetSyncedItems(selector), items);
+          synchronizer.Attach();
         }
       }
       public void Detach() {
-        synchronizer.StopSynchronizing();
+        synchronizer.Detach();
       }
 
       /// <summary>

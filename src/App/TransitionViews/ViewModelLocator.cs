@@ -1,6 +1,6 @@
 namespace App.TransitionViews {
   using GalaSoft.MvvmLight.Ioc;
-  using Microsoft.Practices.ServiceLocation;
+  using CommonServiceLocator;
 
   /// <summary>
   /// Exposes each registered model as a property so views can bind to it through a single shared

@@ -1,0 +1,27 @@
+using System;
+
+/// <summary>
+/// A hash value: the bytes of a digest, or of a 32-bit hash in little-endian order.
+/// </summary>
+internal sealed class ValueBuilder
+{
+    private readonly byte[] bytes;
+
+    public ValueBuilder(uint value)
+        : this(BitConverter.GetBytes(value))
+    {
+    }
+
+    public ValueBuilder(byte[] bytes)
+    {
+        this.bytes = bytes;
+    }
+
+    /// <summary>
+    /// Returns a copy, so the caller may change it freely.
+    /// </summary>
+    public byte[] GetBytes()
+    {
+        return (byte[])bytes.Clone();
+    }
+}
