@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text;
 using Xunit;
 
@@ -7,6 +8,11 @@ public class HashWriterTests
     private static string Hex(ValueBuilder value)
     {
         return BitConverter.ToString(value.GetBytes()).Replace("-", "").ToLowerInvariant();
+    }
+
+    private static uint Word(ValueBuilder value)
+    {
+        return BitConverter.ToUInt32(value.GetBytes(), 0);
     }
 
     [Theory]
@@ -22,5 +28,62 @@ public class HashWriterTests
     {
         Assert.Equal("f30028b54afab6b3e55355d277711109a19beda7091067e9a492fb5ed9f20117",
             Hex(new SpongeCore().Append("", Encoding.ASCII)));
+    }
+
+    [Theory]
+    [InlineData("a", 0xCA2E9442u)]
+    [InlineData("The quick brown fox jumps over the lazy dog", 0x519E91F5u)]
+    public void JenkinsOneAtATimeGivesTheKnownHash(string input, uint hash)
+    {
+        Assert.Equal(hash, Word(new JenkinsOneAtATime().Append(input, Encoding.ASCII)));
+    }
+
+    [Fact]
+    public void Djb2aAndBerensHashGiveTheirKnownHashes()
+    {
+        Assert.Equal(177604u, Word(new Djb2a().Append("a", Encoding.ASCII)));
+        // Seeded with the length 1: (1 << 5) ^ (1 >> 27) ^ 7.
+        Assert.Equal(39u, Word(new BerensHash().Append(new byte[] { 7 })));
+    }
+
+    [Theory]
+    [InlineData(typeof(Ripemd160Hash))]
+    [InlineData(typeof(SpongeCore))]
+    [InlineData(typeof(BerensHash))]
+    [InlineData(typeof(Djb2a))]
+    public void PiecesWrittenAcrossABlockEdgeGiveTheDigestOfOneAppend(Type writerType)
+    {
+        byte[] data = Enumerable.Range(0, 150).Select(i => (byte)i).ToArray();
+        var whole = (IValueWriter)Activator.CreateInstance(writerType, true);
+        var pieces = (IValueWriter)Activator.CreateInstance(writerType, true);
+
+        pieces.Flush();
+        pieces.Write(data.Take(10).ToArray());
+        pieces.Write(data, 10, 60);
+        pieces.Write(data, 70);
+
+        Assert.Equal(Hex(whole.Append(data)), Hex(pieces.Build()));
+    }
+
+    [Theory]
+    [InlineData(typeof(Ripemd160Hash))]
+    [InlineData(typeof(SpongeCore))]
+    [InlineData(typeof(BerensHash))]
+    [InlineData(typeof(JenkinsOneAtATime))]
+    public void ARepeatedAppendGivesTheSameValue(Type writerType)
+    {
+        var writer = (IValueWriter)Activator.CreateInstance(writerType, true);
+
+        Assert.Equal(Hex(writer.Append("repeat")), Hex(writer.Append("repeat")));
+    }
+
+    [Fact]
+    public void WriteOfAnObjectGoesToItsTypedOverloadAndRefusesOtherTypes()
+    {
+        var writer = new Djb2a();
+
+        Assert.Equal(Hex(writer.Append(1234567L)), Hex(writer.Append((object)1234567L)));
+        Assert.Equal(Hex(writer.Append(new[] { 'x', 'y' })), Hex(writer.Append((object)"xy")));
+        Assert.Throws<ArgumentException>(() => writer.Write((object)DateTime.Now));
     }
 }
