@@ -1,0 +1,44 @@
+using Xunit;
+
+public class SequenceTests
+{
+    private const int Seed = 0x5A5A5A5A;
+
+    private static IValueEnumerableSource<int> Source()
+    {
+        return new SequenceHelpers.HashSequenceEnumerator(-2) { SeedSource = Seed };
+    }
+
+    private static int Next(IValueEnumerator<int> enumerator)
+    {
+        Assert.True(enumerator.MoveNext());
+        return enumerator.GetCurrent();
+    }
+
+    [Fact]
+    public void HashSequenceYieldsSevenValuesWithTheSecondAndSixthSeeded()
+    {
+        IValueEnumerator<int> enumerator = Source().GetEnumerator();
+
+        Assert.Equal(new[] { 178241477, Seed ^ 1341061275, -1491416799, -1947506811, 1987251388,
+            Seed ^ 317748716, -2067815156 }, new[] { Next(enumerator), Next(enumerator),
+            Next(enumerator), Next(enumerator), Next(enumerator), Next(enumerator), Next(enumerator) });
+        Assert.False(enumerator.MoveNext());
+    }
+
+    [Fact]
+    public void ASecondEnumeratorOfOneSourceIsFreshWithTheSameSeed()
+    {
+        IValueEnumerableSource<int> source = Source();
+        IValueEnumerator<int> first = source.GetEnumerator();
+        Next(first);
+        Next(first);
+
+        IValueEnumerator<int> second = source.GetEnumerator();
+
+        Assert.NotSame(first, second);
+        Assert.Equal(178241477, Next(second));
+        Assert.Equal(Seed ^ 1341061275, Next(second));
+        Assert.Equal(-1491416799, Next(first));
+    }
+}
