@@ -1,47 +1,37 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.Linq;
+using System.Windows;
 using Xunit;
 
 public class CollectionSynchronizerTests
 {
-    // Mono's WindowsBase stubs WeakEventManager.GetCurrentManager with NotImplementedException,
-    // so CollectionChangedEventManager.AddListener, and with it Attach, cannot run there.
-    private const string NoWeakEvents = "Mono's CollectionChangedEventManager is not implemented";
-
-    private static bool OnMono => Type.GetType("Mono.Runtime") != null;
-
-    public sealed class SyncFactAttribute : FactAttribute
-    {
-        public SyncFactAttribute()
-        {
-            if (OnMono)
-            {
-                Skip = NoWeakEvents;
-            }
-        }
-    }
-
-    public sealed class SyncTheoryAttribute : TheoryAttribute
-    {
-        public SyncTheoryAttribute()
-        {
-            if (OnMono)
-            {
-                Skip = NoWeakEvents;
-            }
-        }
-    }
-
     private sealed class HashConversion : Conversion
     {
         public object Convert(object value) => "#" + value;
         public object ConvertBack(object value) => int.Parse(((string)value).Substring(1));
     }
 
-    private readonly ObservableCollection<int> left = new ObservableCollection<int> { 1, 2, 3 };
-    private readonly ObservableCollection<string> right = new ObservableCollection<string> { "#9" };
-    // Held here because the event manager holds the synchronizer only weakly.
+    /// <summary>
+    /// Mono's CollectionChangedEventManager only throws NotImplementedException, so there the
+    /// lists are plain ones and each change is delivered as the event manager would deliver it.
+    /// </summary>
+    public sealed class WeakEventsFactAttribute : FactAttribute
+    {
+        public WeakEventsFactAttribute()
+        {
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                Skip = "Mono's CollectionChangedEventManager is not implemented";
+            }
+        }
+    }
+
+    private readonly List<int> left = new List<int> { 1, 2, 3 };
+    private readonly List<string> right = new List<string> { "#9" };
     private readonly CollectionSynchronizer synchronizer;
 
     public CollectionSynchronizerTests()
@@ -50,26 +40,45 @@ public class CollectionSynchronizerTests
         synchronizer.Attach();
     }
 
-    private static void Change<T>(ObservableCollection<T> list, string change, T item)
+    private void Change(IList list, string change, object item)
     {
+        NotifyCollectionChangedEventArgs e;
         switch (change)
         {
-            case "add": list.Insert(1, item); break;
-            case "remove": list.RemoveAt(1); break;
-            case "move": list.Move(0, 2); break;
-            case "replace": list[1] = item; break;
-            case "reset": list.Clear(); break;
+            case "add":
+                list.Insert(1, item);
+                e = new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, item, 1);
+                break;
+            case "remove":
+                e = new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, list[1], 1);
+                list.RemoveAt(1);
+                break;
+            case "move":
+                object moved = list[0];
+                list.RemoveAt(0);
+                list.Insert(2, moved);
+                e = new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Move, moved, 2, 0);
+                break;
+            case "replace":
+                e = new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, item, list[1], 1);
+                list[1] = item;
+                break;
+            default:
+                list.Clear();
+                e = new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset);
+                break;
         }
+        synchronizer.ReceiveWeakEvent(typeof(CollectionChangedEventManager), list, e);
     }
 
-    [SyncFact]
+    [Fact]
     public void AttachCopiesLeftToRightThroughTheConversion()
     {
         Assert.Equal(new[] { "#1", "#2", "#3" }, right);
         Assert.Equal(new[] { 1, 2, 3 }, left);
     }
 
-    [SyncTheory]
+    [Theory]
     [InlineData("add", true, new[] { 1, 7, 2, 3 })]
     [InlineData("add", false, new[] { 1, 7, 2, 3 })]
     [InlineData("remove", true, new[] { 1, 3 })]
@@ -95,14 +104,21 @@ public class CollectionSynchronizerTests
         Assert.Equal(expected.Select(i => "#" + i), right);
     }
 
-    [SyncFact]
-    public void AfterDetachNoChangeReachesTheOther()
+    [WeakEventsFact]
+    public void ObservableCollectionsStayInStepUntilDetach()
     {
-        synchronizer.Detach();
-        left.Add(4);
-        right.RemoveAt(0);
+        var observedLeft = new ObservableCollection<int> { 1, 2 };
+        var observedRight = new ObservableCollection<string>();
+        var observing = new CollectionSynchronizer(observedLeft, observedRight, new HashConversion());
+        observing.Attach();
 
-        Assert.Equal(new[] { 1, 2, 3, 4 }, left);
-        Assert.Equal(new[] { "#2", "#3" }, right);
+        observedLeft.Add(3);
+        observedRight.RemoveAt(0);
+        observing.Detach();
+        observedLeft.Add(4);
+
+        Assert.Equal(new[] { 2, 3, 4 }, observedLeft);
+        Assert.Equal(new[] { "#2", "#3" }, observedRight);
+        GC.KeepAlive(observing);
     }
 }
