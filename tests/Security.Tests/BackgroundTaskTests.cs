@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using App.TransitionViews;
+using GalaSoft.MvvmLight.Messaging;
+using Xunit;
+
+public class BackgroundTaskTests
+{
+    private sealed class Work : BackgroundTaskViewModel
+    {
+        public readonly TaskCompletionSource<bool> Gate = new TaskCompletionSource<bool>();
+        public readonly TaskCompletionSource<Task> Waiting = new TaskCompletionSource<Task>();
+        public readonly TaskCompletionSource<bool> Passed = new TaskCompletionSource<bool>();
+        public CancellationToken Token;
+        public bool Fail;
+        public int Runs;
+
+        public void SetStatus(TaskStatus value)
+        {
+            Status = value;
+        }
+
+        public void Confirm(string title, bool isCancelable, string message, int delay,
+            Action<ConfirmationResult> execute)
+        {
+            ShowConfirmation(title, isCancelable, message, delay, execute);
+        }
+
+        protected override void EnsureNoErrors()
+        {
+            base.EnsureNoErrors();
+            if (Fail)
+            {
+                HasErrors = true;
+            }
+        }
+
+        protected override async void RunWorkAsync(object parameter, CancellationToken cancellationToken,
+            TaskProgressReporter reporter)
+        {
+            Runs++;
+            Token = cancellationToken;
+            Status = TaskStatus.Running;
+            await Gate.Task;
+            var wait = reporter.WaitWhilePausedAsync();
+            Waiting.SetResult(wait);
+            await wait;
+            Passed.SetResult(true);
+        }
+    }
+
+    private static async Task Within(Task task)
+    {
+        Assert.Same(task, await Task.WhenAny(task, Task.Delay(5000)));
+        await task;
+    }
+
+    private static async Task<Work> PausedRun()
+    {
+        var model = new Work();
+        model.RunCommand.Execute(null);
+        model.PauseCommand.Execute(null);
+        model.Gate.SetResult(true);
+        await Within(model.Waiting.Task);
+        Assert.False(model.Waiting.Task.Result.IsCompleted);
+        return model;
+    }
+
+    [Fact]
+    public async Task PauseHoldsTheRunUntilResume()
+    {
+        var model = await PausedRun();
+        model.ResumeCommand.Execute(null);
+        await Within(model.Passed.Task);
+    }
+
+    [Fact]
+    public async Task CancelCancelsTheTokenAndLetsAPausedRunGo()
+    {
+        var model = await PausedRun();
+        model.CancelCommand.Execute(null);
+        Assert.True(model.Token.IsCancellationRequested);
+        await Within(model.Passed.Task);
+    }
+
+    [Fact]
+    public void ARunWithErrorsStartsNothing()
+    {
+        var model = new Work { Fail = true };
+        model.RunCommand.Execute(null);
+        Assert.True(model.HasErrors);
+        Assert.Equal(0, model.Runs);
+    }
+
+    [Fact]
+    public void ResetIsIgnoredWhileRunningAndIdlesAPausedModel()
+    {
+        Func<TaskStatus, Work> reset = status =>
+        {
+            var model = new Work();
+            model.SetStatus(status);
+            model.PercentDone = 40;
+            model.CurrentResultKind = OperationOutcome.Failure;
+            model.CurrentResultError = "disk full";
+            model.ResetCommand.Execute(null);
+            return model;
+        };
+
+        var running = reset(TaskStatus.Running);
+        Assert.Equal(TaskStatus.Running, running.Status);
+        Assert.Equal(40, running.PercentDone);
+        Assert.Equal(OperationOutcome.Failure, running.CurrentResultKind);
+
+        var paused = reset(TaskStatus.Paused);
+        Assert.Equal(TaskStatus.Idle, paused.Status);
+        Assert.Null(paused.PercentDone);
+        Assert.Null(paused.CurrentResultKind);
+        Assert.Null(paused.CurrentResultError);
+    }
+
+    [Fact]
+    public void StatusAndResultKindRaiseTheirChanges()
+    {
+        var model = new Work();
+        var raised = new List<string>();
+        model.PropertyChanged += (sender, e) => raised.Add(e.PropertyName);
+        model.SetStatus(TaskStatus.Paused);
+        model.SetStatus(TaskStatus.Paused);
+        model.CurrentResultKind = OperationOutcome.Success;
+        Assert.Equal(new[] { "CurrentResultKind", "IsBusy", "IsIdle", "IsPaused", "IsRunning", "Status" },
+            raised.OrderBy(name => name, StringComparer.Ordinal));
+    }
+
+    [Fact]
+    public void ShowConfirmationSendsItsValuesAndHandsTheCallbackBack()
+    {
+        ConfirmationMessage sent = null;
+        ConfirmationResult received = null;
+        Messenger.Default.Register<ConfirmationMessage>(this, message => sent = message, true);
+        try
+        {
+            new Work().Confirm("Open", true, "Text|*.txt", 2, result => received = result);
+        }
+        finally
+        {
+            Messenger.Default.Unregister<ConfirmationMessage>(this);
+        }
+
+        Assert.Equal("Open", sent.Title);
+        Assert.True(sent.GetIsCancelable());
+        Assert.Equal("Text|*.txt", sent.GetMessage());
+        Assert.Equal(2, sent.GetDelay());
+        var answer = new ConfirmationResult();
+        sent.GetCallback()(answer);
+        Assert.Same(answer, received);
+    }
+
+    [Fact]
+    public async Task PauseAsyncCompletesOnlyOnceTheWorkWaits()
+    {
+        var controller = new TaskController();
+        var paused = controller.PauseAsync();
+        Assert.NotSame(paused, await Task.WhenAny(paused, Task.Delay(100)));
+        var wait = controller.GetWaiter().WaitWhilePausedAsync();
+        await Within(paused);
+        Assert.False(wait.IsCompleted);
+    }
+}
