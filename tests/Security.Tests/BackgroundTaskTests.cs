@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -27,6 +28,16 @@ public class BackgroundTaskTests
             Action<ConfirmationResult> execute)
         {
             ShowConfirmation(title, isCancelable, message, delay, execute);
+        }
+
+        public void Select(string title, string message, int delay, Action<SaveFileResult> execute)
+        {
+            ShowSelection(title, message, delay, execute);
+        }
+
+        public void Choose(string title, bool isCancelable, Action<ChoiceResult> execute)
+        {
+            ShowChoice(title, isCancelable, execute);
         }
 
         protected override void EnsureNoErrors()
@@ -156,6 +167,41 @@ public class BackgroundTaskTests
         var answer = new ConfirmationResult();
         sent.GetCallback()(answer);
         Assert.Same(answer, received);
+    }
+
+    [Fact]
+    public async Task ShowSelectionAndShowChoiceHandTheirAnswersBack()
+    {
+        SaveFileRequest request = null;
+        ChoiceMessage choice = null;
+        SaveFileResult saved = null;
+        ChoiceResult chosen = null;
+        Messenger.Default.Register<SaveFileRequest>(this, message => request = message, true);
+        Messenger.Default.Register<ChoiceMessage>(this, message => choice = message, true);
+        try
+        {
+            var model = new Work();
+            model.Select("Save", "Text|*.txt", 1, result => saved = result);
+            model.Choose("Folder", false, result => chosen = result);
+        }
+        finally
+        {
+            Messenger.Default.Unregister(this);
+        }
+
+        Assert.Equal(new object[] { "Save", "Text|*.txt", 1 },
+            new object[] { request.Title, request.GetMessage(), request.GetDelay() });
+        var file = new SaveFileResult();
+        file.SetText("report.txt");
+        request.GetCallback()(file);
+        Assert.Equal("report.txt", saved.GetText());
+
+        Assert.Equal("Folder", choice.Title);
+        Assert.False(choice.GetIsCancelable());
+        var folder = new ChoiceResult();
+        folder.SetFolder(await PCLStorage.FileSystem.Current.GetFolderFromPathAsync(Path.GetTempPath()));
+        choice.GetCallback()(folder);
+        Assert.Equal(Path.GetFullPath(Path.GetTempPath()), chosen.GetFolder().Path);
     }
 
     [Fact]
