@@ -1,17 +1,53 @@
 using System;
 
 /// <summary>
-/// Asks for files to open: the message is the dialog's filter, the delay its filter index, and
-/// cancelable allows several files.
+/// Base of the file requests: the message is the dialog's filter and the delay its filter index.
 /// </summary>
-internal sealed class ConfirmationMessage
+internal abstract class FileDialogRequest<TResult>
 {
-    private bool _isCancelable;
     private string _message;
     private int _delay;
-    private Action<ConfirmationResult> _callback;
+    private Action<TResult> _callback;
 
     public string Title { get; set; }
+
+    public string GetMessage()
+    {
+        return _message;
+    }
+
+    public void SetMessage(string message)
+    {
+        _message = message;
+    }
+
+    public int GetDelay()
+    {
+        return _delay;
+    }
+
+    public void SetDelay(int delay)
+    {
+        _delay = delay;
+    }
+
+    public Action<TResult> GetCallback()
+    {
+        return _callback;
+    }
+
+    public void SetCallback(Action<TResult> callback)
+    {
+        _callback = callback;
+    }
+}
+
+/// <summary>
+/// Asks for files to open; cancelable allows several files.
+/// </summary>
+internal sealed class ConfirmationMessage : FileDialogRequest<ConfirmationResult>
+{
+    private bool _isCancelable;
 
     public bool GetIsCancelable()
     {
@@ -22,78 +58,13 @@ internal sealed class ConfirmationMessage
     {
         _isCancelable = isCancelable;
     }
-
-    public string GetMessage()
-    {
-        return _message;
-    }
-
-    public void SetMessage(string message)
-    {
-        _message = message;
-    }
-
-    public int GetDelay()
-    {
-        return _delay;
-    }
-
-    public void SetDelay(int delay)
-    {
-        _delay = delay;
-    }
-
-    public Action<ConfirmationResult> GetCallback()
-    {
-        return _callback;
-    }
-
-    public void SetCallback(Action<ConfirmationResult> callback)
-    {
-        _callback = callback;
-    }
 }
 
 /// <summary>
-/// Asks for a file to save: the message is the dialog's filter and the delay its filter index.
+/// Asks for a file to save.
 /// </summary>
-internal sealed class SaveFileRequest
+internal sealed class SaveFileRequest : FileDialogRequest<SaveFileResult>
 {
-    private string _message;
-    private int _delay;
-    private Action<SaveFileResult> _callback;
-
-    public string Title { get; set; }
-
-    public string GetMessage()
-    {
-        return _message;
-    }
-
-    public void SetMessage(string message)
-    {
-        _message = message;
-    }
-
-    public int GetDelay()
-    {
-        return _delay;
-    }
-
-    public void SetDelay(int delay)
-    {
-        _delay = delay;
-    }
-
-    public Action<SaveFileResult> GetCallback()
-    {
-        return _callback;
-    }
-
-    public void SetCallback(Action<SaveFileResult> callback)
-    {
-        _callback = callback;
-    }
 }
 
 /// <summary>
