@@ -17,11 +17,8 @@ internal sealed class ValueBuilder
         this.bytes = bytes;
     }
 
-    /// <summary>
-    /// Returns a copy, so the caller may change it freely.
-    /// </summary>
     public byte[] GetBytes()
     {
-        return (byte[])bytes.Clone();
+        return bytes;
     }
 }

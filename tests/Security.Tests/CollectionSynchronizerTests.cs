@@ -16,8 +16,7 @@ public class CollectionSynchronizerTests
     }
 
     /// <summary>
-    /// Mono's CollectionChangedEventManager only throws NotImplementedException, so there the
-    /// lists are plain ones and each change is delivered as the event manager would deliver it.
+    /// Skipped under Mono, whose CollectionChangedEventManager only throws NotImplementedException.
     /// </summary>
     public sealed class WeakEventsFactAttribute : FactAttribute
     {
@@ -40,6 +39,10 @@ public class CollectionSynchronizerTests
         synchronizer.Attach();
     }
 
+    /// <summary>
+    /// The lists are plain ones, so the test makes each change and delivers it as the event
+    /// manager would.
+    /// </summary>
     private void Change(IList list, string change, object item)
     {
         NotifyCollectionChangedEventArgs e;
