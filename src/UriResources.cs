@@ -1,12 +1,12 @@
 // Stand-in for the program's hidden strings (settings file names, a property name, MainWindow's
 // markup address): it never gives the hidden text, only a neutral placeholder made from the key's
-// digits. So MainWindow's markup address does not resolve.
+// digits with the ".xaml" ending, so MainWindow's markup address names src/Resource1267397991.xaml.
 using System.Globalization;
 
 internal static class UriResources
 {
     public static string adf(int key)
     {
-        return "Resource" + ((long)key).ToString(CultureInfo.InvariantCulture).TrimStart('-');
+        return "Resource" + ((long)key).ToString(CultureInfo.InvariantCulture).TrimStart('-') + ".xaml";
     }
 }

@@ -100,6 +100,16 @@ namespace App.TransitionViews
                     message.GetCallback().Invoke(result);
                 }
             });
+
+            Messenger.Default.Register<CallbackHolder>(this, message =>
+            {
+                MessageBox.Show(message.Title);
+
+                if (message.GetCallback() != null)
+                {
+                    message.GetCallback().Invoke(new NotificationResult());
+                }
+            });
         }
 
         protected override void OnClosing(CancelEventArgs e)
