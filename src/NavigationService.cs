@@ -94,7 +94,7 @@ internal sealed class NavigationService : IStorageManager
             throw new ArgumentNullException();
         }
         var fileInfo = File.GetAttributes(file.Path);
-        return (fileInfo & FileAttributes.Encrypted) == FileAttributes.Encrypted;
+        return (fileInfo & FileAttributes.Encrypted) != FileAttributes.Encrypted;
     }
     public bool CanRead(IFolder folder)
     {
@@ -103,7 +103,7 @@ internal sealed class NavigationService : IStorageManager
             throw new ArgumentNullException();
         }
         var fileInfo = File.GetAttributes(folder.Path);
-        return (fileInfo & FileAttributes.Encrypted) == FileAttributes.Encrypted;
+        return (fileInfo & FileAttributes.Encrypted) != FileAttributes.Encrypted;
     }
     public bool CanWrite(IFile file)
     {
@@ -337,9 +337,9 @@ internal sealed class NavigationService : IStorageManager
             throw new ArgumentNullException();
         }
         // FileVersion is null when the file carries no version resource; that null is passed
-        // through instead of being parsed.
-        var version = FileVersionInfo.GetVersionInfo(file.Path).FileVersion;
-        return version is null ? null : new Version(version);
+        // through. Otherwise the numeric parts are used, since the text may go on after them.
+        var info = FileVersionInfo.GetVersionInfo(file.Path);
+        return info.FileVersion is null ? null : new Version(info.FileMajorPart, info.FileMinorPart, info.FileBuildPart, info.FilePrivatePart);
     }
     public Version GetAssemblyVersion(IFile file)
     {
@@ -347,9 +347,9 @@ internal sealed class NavigationService : IStorageManager
         {
             throw new ArgumentNullException();
         }
-        var version = FileVersionInfo.GetVersionInfo(file.Path).ProductVersion;
-        // Same null and parse rules as GetVersion, applied to ProductVersion.
-        return version is null ? null : new Version(version);
+        var info = FileVersionInfo.GetVersionInfo(file.Path);
+        // Same rules as GetVersion, applied to ProductVersion, such as "1.0.0+abc".
+        return info.ProductVersion is null ? null : new Version(info.ProductMajorPart, info.ProductMinorPart, info.ProductBuildPart, info.ProductPrivatePart);
     }
     public void Rename(string oldPath, string newPath)
     {

@@ -66,8 +66,9 @@ public sealed class TaskController
 
 		lock (syncRoot)
 		{
+			// Once a worker waits, the pause has taken effect and its task is already completed.
 			if (isPaused)
-				return pauseCompletion.Task;
+				return pauseCompletion?.Task ?? CompletedTask;
 
 			isPaused = true;
 			pauseContext = SynchronizationContext.Current;

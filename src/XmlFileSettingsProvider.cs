@@ -84,33 +84,13 @@ internal sealed class XmlFileSettingsProvider : SettingsProvider
         _settings = settings;
     }
     /// <summary>
-    /// A missing, empty or unreadable file yields an empty XDocument. This method never returns
-    /// null, and malformed XML is discarded without an exception.
+    /// A missing or empty file yields an empty XDocument. An unreadable or malformed file yields
+    /// null, so its settings read as unset and a save leaves the file as it is.
     /// </summary>
     private XDocument LoadDocument(bool appSettings)
     {
         XDocument xd = null;
         if (appSettings == true)
-        {
-            try
-            {
-                FileInfo fi = new FileInfo(this.UserFilePath());
-                // Create new document or use existing?
-                if (!fi.Exists || fi.Length == 0)
-                {
-                    xd = new XDocument();
-                }
-                else
-                {
-                    xd = XDocument.Load(this.UserFilePath());
-                }
-            }
-            catch (Exception)
-            {
-                xd = new XDocument();
-            }
-        }
-        else
         {
             try
             {
@@ -127,7 +107,27 @@ internal sealed class XmlFileSettingsProvider : SettingsProvider
             }
             catch (Exception)
             {
-                xd = new XDocument();
+                xd = null;
+            }
+        }
+        else
+        {
+            try
+            {
+                FileInfo fi = new FileInfo(this.UserFilePath());
+                // Create new document or use existing?
+                if (!fi.Exists || fi.Length == 0)
+                {
+                    xd = new XDocument();
+                }
+                else
+                {
+                    xd = XDocument.Load(this.UserFilePath());
+                }
+            }
+            catch (Exception)
+            {
+                xd = null;
             }
         }
         return xd;
@@ -236,7 +236,7 @@ internal sealed class XmlFileSettingsProvider : SettingsProvider
     /// </summary>
     private void CreateUserDirectory(String p)
     {
-        String dir = Path.GetFullPath(Path.GetDirectoryName(p));
+        String dir = Path.GetDirectoryName(Path.GetFullPath(p));
 
         if (dir != null && !Directory.Exists(dir))
         {
@@ -287,8 +287,8 @@ internal sealed class XmlFileSettingsProvider : SettingsProvider
             x.SetAttributeValue("name", val.Name);
         }
 
-        // XElement.SetValue throws ArgumentNullException when SerializedValue is null.
-        x.SetValue(val.SerializedValue);
+        // XElement.SetValue refuses null, so a null value is kept as empty text.
+        x.SetValue(val.SerializedValue ?? string.Empty);
     }
     public override string ApplicationName
     {
@@ -305,8 +305,8 @@ internal sealed class XmlFileSettingsProvider : SettingsProvider
 
         XDocument doc_app = null;
         XDocument doc_user = null;
-        // LoadDocument never returns null, so these flags just mark that a scope's document was
-        // already obtained within this call.
+        // These flags mark that a scope's document was already obtained within this call; a null
+        // document is loaded again for the next setting of its scope.
         bool useApp = false;
         bool useUser = false;
         foreach (SettingsProperty prop in coll)
@@ -352,11 +352,9 @@ internal sealed class XmlFileSettingsProvider : SettingsProvider
                 doc = doc_user;
             }
 
-            if (doc != null)
-            {
-                SettingsPropertyValue val = this.CreatePropertyValue(doc, prop);
-                values.Add(val);
-            }
+            // A null document gives an unset value, as CreatePropertyValue allows.
+            SettingsPropertyValue val = this.CreatePropertyValue(doc, prop);
+            values.Add(val);
         }
         return values;
     }
@@ -425,18 +423,18 @@ internal sealed class XmlFileSettingsProvider : SettingsProvider
             }
         }
 
-        // A document exists here only if a dirty value of its scope was seen. With equal paths,
-        // the same tree is saved twice.
+        // A document exists here only if a dirty value of its scope was seen and its file could be
+        // read. With equal paths, the same tree is saved twice.
         if (app != null)
         {
-            CreateUserDirectory(this.UserFilePath());
-            app.Save(this.UserFilePath());
+            CreateUserDirectory(this.AppFilePath());
+            app.Save(this.AppFilePath());
         }
 
         if (user != null)
         {
-            CreateUserDirectory(this.AppFilePath());
-            user.Save(this.AppFilePath());
+            CreateUserDirectory(this.UserFilePath());
+            user.Save(this.UserFilePath());
         }
     }
 }

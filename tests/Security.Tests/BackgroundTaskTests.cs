@@ -141,7 +141,8 @@ public class BackgroundTaskTests
         model.SetStatus(TaskStatus.Paused);
         model.SetStatus(TaskStatus.Paused);
         model.CurrentResultKind = OperationOutcome.Success;
-        Assert.Equal(new[] { "CurrentResultKind", "IsBusy", "IsIdle", "IsPaused", "IsRunning", "Status" },
+        model.CurrentResultError = "disk full";
+        Assert.Equal(new[] { "CurrentResultError", "CurrentResultKind", "IsBusy", "IsIdle", "IsPaused", "IsRunning", "Status" },
             raised.OrderBy(name => name, StringComparer.Ordinal));
     }
 
@@ -213,5 +214,7 @@ public class BackgroundTaskTests
         var wait = controller.GetWaiter().WaitWhilePausedAsync();
         await Within(paused);
         Assert.False(wait.IsCompleted);
+        // Pausing again while the work already waits finds the pause in effect.
+        await Within(controller.PauseAsync());
     }
 }

@@ -72,6 +72,35 @@ public class NavigationServiceTests : IDisposable
         Assert.Equal(hidden, _service.IsHidden(FileAt(Put(name))));
     }
 
+    // Mono keeps only the ReadOnly and Hidden attributes, so the others are compared with what
+    // File.GetAttributes reports.
+    [Fact]
+    public void EachAttributeMemberReadsAndSetsItsOwnFlag()
+    {
+        var path = Put("plain.txt");
+        var file = FileAt(path);
+        Assert.True(_service.CanRead(file));
+        Assert.False(_service.IsSystem(file));
+
+        _service.SetArchive(file, true);
+        Assert.True(_service.CanWrite(file));
+
+        _service.SetReadOnly(file, true);
+        Assert.Equal((File.GetAttributes(path) & FileAttributes.Archive) != 0, _service.IsArchive(file));
+        _service.SetReadOnly(file, false);
+    }
+
+    [Fact]
+    public void VersionsComeFromTheVersionResourceAndAreNullWithoutOne()
+    {
+        var program = FileAt(typeof(NavigationService).Assembly.Location);
+        var version = typeof(NavigationService).Assembly.GetName().Version;
+
+        Assert.Equal(version, _service.GetVersion(program));
+        Assert.Equal(version, _service.GetAssemblyVersion(program));
+        Assert.Null(_service.GetVersion(FileAt(Put("plain.txt"))));
+    }
+
     [Fact]
     public void ExistsTellsAPresentFileFromAMissingOne()
     {
@@ -151,6 +180,8 @@ public class NavigationServiceTests : IDisposable
         Assert.Equal(accessed, _service.GetLastAccessTime(file));
         Assert.Equal(written, _service.GetLastWriteTime(folder));
         Assert.Equal(accessed, _service.GetLastAccessTime(folder));
+        Assert.Equal(written, File.GetLastWriteTimeUtc(file.Path));
+        Assert.Equal(accessed, Directory.GetLastAccessTimeUtc(folder.Path));
     }
 
     [Fact]

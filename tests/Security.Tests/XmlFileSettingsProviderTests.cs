@@ -65,6 +65,47 @@ public class XmlFileSettingsProviderTests : IDisposable
 
         Assert.Equal("blue", read["Colour"].SerializedValue);
         Assert.Equal("12", read["Size"].SerializedValue);
+        Assert.DoesNotContain("Size", File.ReadAllText(Path.Combine(_dir, "user.xml")));
+        Assert.DoesNotContain("Colour", File.ReadAllText(Path.Combine(_dir, "app.xml")));
+    }
+
+    [Fact]
+    public void AMalformedFileIsReadAsUnsetAndNotOverwritten()
+    {
+        var user = Property("Colour", new UserScopedSettingAttribute());
+        var path = Path.Combine(_dir, "user.xml");
+        Directory.CreateDirectory(_dir);
+        File.WriteAllText(path, "<settings><userSettings>");
+        var values = new SettingsPropertyValueCollection();
+        values.Add(new SettingsPropertyValue(user) { PropertyValue = "blue", IsDirty = true });
+
+        NewProvider().SetPropertyValues(new SettingsContext(), values);
+        var read = NewProvider().GetPropertyValues(new SettingsContext(), new SettingsPropertyCollection { user });
+
+        Assert.Equal("<settings><userSettings>", File.ReadAllText(path));
+        Assert.NotNull(read["Colour"]);
+    }
+
+    // Mono serializes a null string as null only when it is serialized as XML.
+    [Fact]
+    public void ANullValueIsSavedToAFileNamedWithoutAFolder()
+    {
+        var user = Property("Colour", new UserScopedSettingAttribute());
+        user.SerializeAs = SettingsSerializeAs.Xml;
+        var values = new SettingsPropertyValueCollection();
+        values.Add(new SettingsPropertyValue(user) { PropertyValue = null, IsDirty = true });
+        var provider = NewProvider();
+        var name = "settings-" + Guid.NewGuid().ToString("N") + ".xml";
+        provider.UserFilePath(name);
+        try
+        {
+            provider.SetPropertyValues(new SettingsContext(), values);
+            Assert.Contains("Colour", File.ReadAllText(name));
+        }
+        finally
+        {
+            File.Delete(name);
+        }
     }
 
     [Fact]

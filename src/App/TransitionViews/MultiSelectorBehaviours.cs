@@ -35,7 +35,7 @@ namespace App.TransitionViews {
     private static void OnSynchronizedSelectedItemsChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
       // Detach before attaching again, or both the old and the new list would stay synchronized.
       if (e.OldValue != null) {
-        GetSynchronizationManager(d).Detach();
+        GetSynchronizationManager(d)?.Detach();
         SetSynchronizationManager(d, null);
       }
 
@@ -78,7 +78,7 @@ namespace App.TransitionViews {
         }
       }
       public void Detach() {
-        synchronizer.Detach();
+        synchronizer?.Detach();
       }
 
       /// <summary>
