@@ -72,7 +72,7 @@ public class NavigationServiceTests : IDisposable
         Assert.Equal(hidden, _service.IsHidden(FileAt(Put(name))));
     }
 
-    // Mono keeps only the ReadOnly and Hidden attributes, so the others are compared with what
+    // Mono keeps only the ReadOnly and Hidden attributes, so IsArchive is compared with what
     // File.GetAttributes reports.
     [Fact]
     public void EachAttributeMemberReadsAndSetsItsOwnFlag()
