@@ -454,12 +454,3 @@ public class BackgroundTaskViewModel : ViewModelBase
     }
     #endregion
 }
-
-/// <summary>
-/// Descriptor fixed to BlockSize.Size16.
-/// </summary>
-sealed class DefaultTaskDescriptor : AdapterBaseB
-{
-    public DefaultTaskDescriptor()
-        : base(BlockSize.Size16) { }
-}
