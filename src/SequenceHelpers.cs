@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Threading;
@@ -9,7 +11,7 @@ internal static class SequenceHelpers
     /// Hand-built iterator yielding seven ints; the second and sixth are XORed with Seed, the rest
     /// are fixed.
     /// </summary>
-    internal sealed class HashSequenceEnumerator : IValueEnumerableSource<int>, IValueEnumerator<int>, IValueEnumerator2, IValueEnumerable, IInitializable
+    internal sealed class HashSequenceEnumerator : IEnumerable<int>, IEnumerator<int>, IEnumerator, IEnumerable, IDisposable
     {
         private int current;
         private int state;
@@ -29,7 +31,7 @@ internal static class SequenceHelpers
         }
 
         [DebuggerHidden]
-        IValueEnumerator<int> IValueEnumerableSource<int>.GetEnumerator()
+        IEnumerator<int> IEnumerable<int>.GetEnumerator()
         {
             HashSequenceEnumerator enumerator;
             // The instance reuses itself only on the creating thread and only while unstarted
@@ -53,16 +55,16 @@ internal static class SequenceHelpers
         }
 
         [DebuggerHidden]
-        IValueEnumerator2 IValueEnumerable.GetEnumerator()
+        IEnumerator IEnumerable.GetEnumerator()
         {
-            return ((IValueEnumerableSource<int>)this).GetEnumerator();
+            return ((IEnumerable<int>)this).GetEnumerator();
         }
 
         /// <summary>
         /// State advances 0 to 7; it is set to -1 during each step so a failure mid-step leaves it
         /// finished. After the seventh value every call returns false.
         /// </summary>
-        bool IValueEnumerator2.MoveNext()
+        bool IEnumerator.MoveNext()
         {
             switch (state)
             {
@@ -129,27 +131,33 @@ internal static class SequenceHelpers
             return false;
         }
 
-        [DebuggerHidden]
-        int IValueEnumerator<int>.GetCurrent()
+        int IEnumerator<int>.Current
         {
-            return current;
+            [DebuggerHidden]
+            get
+            {
+                return current;
+            }
         }
 
         [DebuggerHidden]
-        void IValueEnumerator2.Reset()
+        void IEnumerator.Reset()
         {
             // Reset is not supported; obtain a new enumerator to restart the sequence.
             throw new NotSupportedException();
         }
 
-        void IInitializable.Initialize()
+        void IDisposable.Dispose()
         {
         }
 
-        [DebuggerHidden]
-        object IValueEnumerator2.GetCurrent()
+        object IEnumerator.Current
         {
-            return current;
+            [DebuggerHidden]
+            get
+            {
+                return current;
+            }
         }
     }
 }

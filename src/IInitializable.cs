@@ -1,7 +1,0 @@
-/// <summary>
-/// One-time setup hook with no arguments and no result.
-/// </summary>
-internal interface IInitializable
-{
-	void Initialize();
-}
