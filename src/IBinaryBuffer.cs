@@ -5,7 +5,7 @@ internal interface IBinaryBuffer : IValueWriter
 {
 	byte[] ReadBytes();
 
-	void WriteBytes(byte[] p0);
+	void WriteBytes(byte[] bytes);
 
-	System.Nullable<int> GetLength();
+	int? GetLength();
 }

@@ -7,5 +7,5 @@ using System.Threading.Tasks;
 /// </summary>
 internal interface IConfirmationService : GalaSoft.MvvmLight.Views.IDialogService
 {
-	Task<DialogResult2?> ShowConfirmation(string p0, string p1, string p2, string p3, string p4, string p5, Action<DialogResult2?> p6);
+	Task<DialogResult2?> ShowConfirmation(string title, string verificationText, string introText, string button1Text, string button2Text, string heading, Action<DialogResult2?> execute);
 }

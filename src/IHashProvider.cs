@@ -3,45 +3,45 @@
 /// </summary>
 internal interface IHashProvider
 {
-	int ComputeHash(byte p0);
+	int ComputeHash(byte value);
 
-	int ComputeHash(char p0);
+	int ComputeHash(char value);
 
-	int ComputeHash(short p0);
+	int ComputeHash(short value);
 
-	int ComputeHash(ushort p0);
+	int ComputeHash(ushort value);
 
-	int ComputeHash(int p0);
+	int ComputeHash(int value);
 
-	int ComputeHash(uint p0);
+	int ComputeHash(uint value);
 
-	int ComputeHash(long p0);
+	int ComputeHash(long value);
 
-	int ComputeHash(ulong p0);
+	int ComputeHash(ulong value);
 
-	int ComputeHash(float p0);
+	int ComputeHash(float value);
 
-	int ComputeHash(double p0);
+	int ComputeHash(double value);
 
-	int ComputeHash(string p0);
+	int ComputeHash(string value);
 
-	int ComputeHash(byte[] p0);
+	int ComputeHash(byte[] values);
 
-	int ComputeHash(char[] p0);
+	int ComputeHash(char[] values);
 
-	int ComputeHash(short[] p0);
+	int ComputeHash(short[] values);
 
-	int ComputeHash(ushort[] p0);
+	int ComputeHash(ushort[] values);
 
-	int ComputeHash(int[] p0);
+	int ComputeHash(int[] values);
 
-	int ComputeHash(uint[] p0);
+	int ComputeHash(uint[] values);
 
-	int ComputeHash(long[] p0);
+	int ComputeHash(long[] values);
 
-	int ComputeHash(ulong[] p0);
+	int ComputeHash(ulong[] values);
 
-	int ComputeHash(double[] p0);
+	int ComputeHash(double[] values);
 
-	int ComputeHash(float[] p0);
+	int ComputeHash(float[] values);
 }

@@ -7,7 +7,7 @@ internal interface IListStore
 
 	System.Collections.Generic.List<string> GetItems();
 
-	void SetPrefix(string p0);
+	void SetPrefix(string value);
 
-	void SetItems(System.Collections.Generic.List<string> p0);
+	void SetItems(System.Collections.Generic.List<string> value);
 }

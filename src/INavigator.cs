@@ -5,5 +5,5 @@ using System;
 /// </summary>
 internal interface INavigator
 {
-	void Navigate(Uri p0);
+	void Navigate(Uri uri);
 }

@@ -7,112 +7,112 @@ using PCLStorage;
 /// </summary>
 internal interface IStorageManager
 {
-	bool Exists(IFile p0);
+	bool Exists(IFile file);
 
-	bool Exists(IFolder p0);
+	bool Exists(IFolder folder);
 
-	void SetReadOnly(IFile p0, bool p1);
+	void SetReadOnly(IFile file, bool value);
 
-	void SetReadOnly(IFolder p0, bool p1);
+	void SetReadOnly(IFolder folder, bool value);
 
-	bool IsHidden(IFile p0);
+	bool IsHidden(IFile file);
 
-	bool IsHidden(IFolder p0);
+	bool IsHidden(IFolder folder);
 
-	bool CanRead(IFile p0);
+	bool CanRead(IFile file);
 
-	bool CanRead(IFolder p0);
+	bool CanRead(IFolder folder);
 
-	bool CanWrite(IFile p0);
+	bool CanWrite(IFile file);
 
-	bool CanWrite(IFolder p0);
+	bool CanWrite(IFolder folder);
 
-	void SetHidden(IFile p0, bool p1);
+	void SetHidden(IFile file, bool value);
 
-	void SetHidden(IFolder p0, bool p1);
+	void SetHidden(IFolder folder, bool value);
 
-	bool IsSystem(IFile p0);
+	bool IsSystem(IFile file);
 
-	bool IsSystem(IFolder p0);
+	bool IsSystem(IFolder folder);
 
-	bool IsArchive(IFile p0);
+	bool IsArchive(IFile file);
 
-	bool IsArchive(IFolder p0);
+	bool IsArchive(IFolder folder);
 
-	void SetArchive(IFile p0, bool p1);
+	void SetArchive(IFile file, bool value);
 
-	void SetArchive(IFolder p0, bool p1);
+	void SetArchive(IFolder folder, bool value);
 
-	bool IsTemporary(IFile p0);
+	bool IsTemporary(IFile file);
 
-	bool IsTemporary(IFolder p0);
+	bool IsTemporary(IFolder folder);
 
-	void SetTemporary(IFile p0, bool p1);
+	void SetTemporary(IFile file, bool value);
 
-	void SetTemporary(IFolder p0, bool p1);
+	void SetTemporary(IFolder folder, bool value);
 
 	/// <summary>
 	/// Counting runs asynchronously because it walks the folder's contents.
 	/// </summary>
-	System.Threading.Tasks.Task<int> CountItems(IFolder p0);
+	System.Threading.Tasks.Task<int> CountItems(IFolder folder);
 
-	System.Threading.Tasks.Task<int> CountFiles(IFolder p0);
+	System.Threading.Tasks.Task<int> CountFiles(IFolder folder);
 
-	System.Threading.Tasks.Task<int> CountFolders(IFolder p0);
+	System.Threading.Tasks.Task<int> CountFolders(IFolder folder);
 
-	System.Threading.Tasks.Task<long> GetSizeAsync(IFile p0);
+	System.Threading.Tasks.Task<long> GetSizeAsync(IFile file);
 
 	/// <summary>
 	/// GetVersion and GetAssemblyVersion are separate members, so the two values may differ for the
 	/// same file.
 	/// </summary>
-	Version GetVersion(IFile p0);
+	Version GetVersion(IFile file);
 
-	Version GetAssemblyVersion(IFile p0);
+	Version GetAssemblyVersion(IFile file);
 
 	/// <summary>
 	/// This overload takes a path string instead of a storage object.
 	/// </summary>
-	void Rename(string p0, string p1);
+	void Rename(string oldPath, string newPath);
 
-	void Rename(IFile p0, string p1);
+	void Rename(IFile file, string newPath);
 
-	void Rename(IFolder p0, string p1);
+	void Rename(IFolder folder, string newPath);
 
 	/// <summary>
 	/// The bool decides what happens when the target already exists.
 	/// </summary>
-	void CopyTo(IFile p0, string p1, bool p2);
+	void CopyTo(IFile file, string newPath, bool overwrite);
 
 	/// <summary>
 	/// Use this to bring paths to one form before comparing or renaming.
 	/// </summary>
-	string NormalizePath(string p0);
+	string NormalizePath(string path);
 
 	/// <summary>
 	/// DateTime here follows the usual file-time getters and setters.
 	/// </summary>
-	DateTime GetCreationTime(IFile p0);
+	DateTime GetCreationTime(IFile file);
 
-	DateTime GetCreationTime(IFolder p0);
+	DateTime GetCreationTime(IFolder folder);
 
-	void SetCreationTime(IFile p0, DateTime p1);
+	void SetCreationTime(IFile file, DateTime value);
 
-	void SetCreationTime(IFolder p0, DateTime p1);
+	void SetCreationTime(IFolder folder, DateTime value);
 
-	DateTime GetLastAccessTime(IFile p0);
+	DateTime GetLastAccessTime(IFile file);
 
-	DateTime GetLastAccessTime(IFolder p0);
+	DateTime GetLastAccessTime(IFolder folder);
 
-	void SetLastAccessTime(IFile p0, DateTime p1);
+	void SetLastAccessTime(IFile file, DateTime value);
 
-	void SetLastAccessTime(IFolder p0, DateTime p1);
+	void SetLastAccessTime(IFolder folder, DateTime value);
 
-	DateTime GetLastWriteTime(IFile p0);
+	DateTime GetLastWriteTime(IFile file);
 
-	DateTime GetLastWriteTime(IFolder p0);
+	DateTime GetLastWriteTime(IFolder folder);
 
-	void SetLastWriteTime(IFile p0, DateTime p1);
+	void SetLastWriteTime(IFile file, DateTime value);
 
-	void SetLastWriteTime(IFolder p0, DateTime p1);
+	void SetLastWriteTime(IFolder folder, DateTime value);
 }

@@ -13,117 +13,117 @@ internal interface IValueWriter
 
 	int GetCount();
 
-	ValueBuilder Append(object p0);
+	ValueBuilder Append(object value);
 
-	ValueBuilder Append(byte p0);
+	ValueBuilder Append(byte value);
 
-	ValueBuilder Append(char p0);
+	ValueBuilder Append(char value);
 
-	ValueBuilder Append(short p0);
+	ValueBuilder Append(short value);
 
-	ValueBuilder Append(ushort p0);
+	ValueBuilder Append(ushort value);
 
-	ValueBuilder Append(int p0);
+	ValueBuilder Append(int value);
 
-	ValueBuilder Append(uint p0);
+	ValueBuilder Append(uint value);
 
-	ValueBuilder Append(long p0);
+	ValueBuilder Append(long value);
 
-	ValueBuilder Append(ulong p0);
+	ValueBuilder Append(ulong value);
 
-	ValueBuilder Append(float p0);
+	ValueBuilder Append(float value);
 
-	ValueBuilder Append(double p0);
+	ValueBuilder Append(double value);
 
-	ValueBuilder Append(string p0);
+	ValueBuilder Append(string value);
 
 	/// <summary>
 	/// The encoding passed here applies only to this string.
 	/// </summary>
-	ValueBuilder Append(string p0, Encoding p1);
+	ValueBuilder Append(string value, Encoding encoding);
 
-	ValueBuilder Append(byte[] p0);
+	ValueBuilder Append(byte[] values);
 
-	ValueBuilder Append(char[] p0);
+	ValueBuilder Append(char[] values);
 
-	ValueBuilder Append(short[] p0);
+	ValueBuilder Append(short[] values);
 
-	ValueBuilder Append(ushort[] p0);
+	ValueBuilder Append(ushort[] values);
 
-	ValueBuilder Append(int[] p0);
+	ValueBuilder Append(int[] values);
 
-	ValueBuilder Append(uint[] p0);
+	ValueBuilder Append(uint[] values);
 
-	ValueBuilder Append(long[] p0);
+	ValueBuilder Append(long[] values);
 
-	ValueBuilder Append(ulong[] p0);
+	ValueBuilder Append(ulong[] values);
 
-	ValueBuilder Append(double[] p0);
+	ValueBuilder Append(double[] values);
 
-	ValueBuilder Append(float[] p0);
+	ValueBuilder Append(float[] values);
 
 	/// <summary>
 	/// The long gives how many bytes to take from the stream.
 	/// </summary>
-	ValueBuilder Append(Stream p0, long p1);
+	ValueBuilder Append(Stream stream, long count);
 
 	void Flush();
 
-	void Write(byte[] p0);
+	void Write(byte[] array);
 
 	/// <summary>
 	/// With one int the call takes an offset or count, and with two it takes both, as with
 	/// Stream.Write.
 	/// </summary>
-	void Write(byte[] p0, int p1);
+	void Write(byte[] array, int offset);
 
-	void Write(byte[] p0, int p1, int p2);
+	void Write(byte[] array, int ibStart, int cbSize);
 
 	ValueBuilder Build();
 
-	void Write(object p0);
+	void Write(object value);
 
-	void Write(byte p0);
+	void Write(byte value);
 
-	void Write(char p0);
+	void Write(char value);
 
-	void Write(short p0);
+	void Write(short value);
 
-	void Write(ushort p0);
+	void Write(ushort value);
 
-	void Write(int p0);
+	void Write(int value);
 
-	void Write(uint p0);
+	void Write(uint value);
 
-	void Write(long p0);
+	void Write(long value);
 
-	void Write(ulong p0);
+	void Write(ulong value);
 
-	void Write(float p0);
+	void Write(float value);
 
-	void Write(double p0);
+	void Write(double value);
 
-	void Write(string p0);
+	void Write(string value);
 
-	void Write(string p0, Encoding p1);
+	void Write(string value, Encoding encoding);
 
-	void Write(char[] p0);
+	void Write(char[] values);
 
-	void Write(short[] p0);
+	void Write(short[] values);
 
-	void Write(ushort[] p0);
+	void Write(ushort[] values);
 
-	void Write(int[] p0);
+	void Write(int[] values);
 
-	void Write(uint[] p0);
+	void Write(uint[] values);
 
-	void Write(long[] p0);
+	void Write(long[] values);
 
-	void Write(ulong[] p0);
+	void Write(ulong[] values);
 
-	void Write(double[] p0);
+	void Write(double[] values);
 
-	void Write(float[] p0);
+	void Write(float[] values);
 
-	void Write(Stream p0, long p1);
+	void Write(Stream stream, long count);
 }
