@@ -29,25 +29,25 @@ internal sealed class Ripemd160Hash : BlockHashAlgorithm
     protected override void ProcessBlock(byte[] input, int inOff)
     {
         // a block of 16 words
-        uint x0 = LittleEndianReader.axr(input, inOff);
+        uint x0 = LittleEndianReader.ToUInt32(input, inOff);
         // Each message word is four bytes read little-endian from inOff + 4k. The caller must
         // supply at least 64 readable bytes starting at inOff. For example, bytes 01 02 03 04 read
         // as 0x04030201.
-        uint x1 = LittleEndianReader.axr(input, inOff + 4);
-        uint x2 = LittleEndianReader.axr(input, inOff + 8);
-        uint x3 = LittleEndianReader.axr(input, inOff + 12);
-        uint x4 = LittleEndianReader.axr(input, inOff + 16);
-        uint x5 = LittleEndianReader.axr(input, inOff + 20);
-        uint x6 = LittleEndianReader.axr(input, inOff + 24);
-        uint x7 = LittleEndianReader.axr(input, inOff + 28);
-        uint x8 = LittleEndianReader.axr(input, inOff + 32);
-        uint x9 = LittleEndianReader.axr(input, inOff + 36);
-        uint x10 = LittleEndianReader.axr(input, inOff + 40);
-        uint x11 = LittleEndianReader.axr(input, inOff + 44);
-        uint x12 = LittleEndianReader.axr(input, inOff + 48);
-        uint x13 = LittleEndianReader.axr(input, inOff + 52);
-        uint x14 = LittleEndianReader.axr(input, inOff + 56);
-        uint x15 = LittleEndianReader.axr(input, inOff + 60);
+        uint x1 = LittleEndianReader.ToUInt32(input, inOff + 4);
+        uint x2 = LittleEndianReader.ToUInt32(input, inOff + 8);
+        uint x3 = LittleEndianReader.ToUInt32(input, inOff + 12);
+        uint x4 = LittleEndianReader.ToUInt32(input, inOff + 16);
+        uint x5 = LittleEndianReader.ToUInt32(input, inOff + 20);
+        uint x6 = LittleEndianReader.ToUInt32(input, inOff + 24);
+        uint x7 = LittleEndianReader.ToUInt32(input, inOff + 28);
+        uint x8 = LittleEndianReader.ToUInt32(input, inOff + 32);
+        uint x9 = LittleEndianReader.ToUInt32(input, inOff + 36);
+        uint x10 = LittleEndianReader.ToUInt32(input, inOff + 40);
+        uint x11 = LittleEndianReader.ToUInt32(input, inOff + 44);
+        uint x12 = LittleEndianReader.ToUInt32(input, inOff + 48);
+        uint x13 = LittleEndianReader.ToUInt32(input, inOff + 52);
+        uint x14 = LittleEndianReader.ToUInt32(input, inOff + 56);
+        uint x15 = LittleEndianReader.ToUInt32(input, inOff + 60);
 
         // a..d and aa..dd are working copies. zz is written only at the end, so the state stays as
         // it was until the whole block has been mixed.
