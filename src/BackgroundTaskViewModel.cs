@@ -389,30 +389,29 @@ public class BackgroundTaskViewModel : ViewModelBase
     /// The dialog is shown by whichever receiver is registered for ConfirmationMessage; if none is
     /// registered, the send is dropped and the callback is never invoked.
     /// </summary>
-    protected void ShowConfirmation(string title, bool isCancelable, string message, int delay,
+    protected void ShowConfirmation(string title, bool multiselect, string filter, int filterIndex,
         Action<ConfirmationResult> execute)
     {
         var messageInstance = new ConfirmationMessage();
         messageInstance.Title = title;
-        messageInstance.SetIsCancelable(isCancelable);
-        messageInstance.SetMessage(message);
-        messageInstance.SetDelay(delay);
+        messageInstance.SetMultiselect(multiselect);
+        messageInstance.SetFilter(filter);
+        messageInstance.SetFilterIndex(filterIndex);
         messageInstance.SetCallback(execute);
         Messenger.Default.Send<ConfirmationMessage>(messageInstance);
     }
     #endregion
 
-    #region ShowSelection
+    #region ShowSaveFile
     /// <summary>
-    /// Despite the name, this sends a SaveFileRequest and hands the user's answer to the callback
-    /// as a SaveFileResult.
+    /// Sends a SaveFileRequest and hands the user's answer to the callback as a SaveFileResult.
     /// </summary>
-    protected void ShowSelection(string title, string message, int delay, Action<SaveFileResult> execute)
+    protected void ShowSaveFile(string title, string filter, int filterIndex, Action<SaveFileResult> execute)
     {
         var messageInstance = new SaveFileRequest();
         messageInstance.Title = title;
-        messageInstance.SetMessage(message);
-        messageInstance.SetDelay(delay);
+        messageInstance.SetFilter(filter);
+        messageInstance.SetFilterIndex(filterIndex);
         messageInstance.SetCallback(execute);
         Messenger.Default.Send<SaveFileRequest>(messageInstance);
     }

@@ -1,34 +1,34 @@
 using System;
 
 /// <summary>
-/// Base of the file requests: the message is the dialog's filter and the delay its filter index.
+/// Base of the file requests: the dialog's filter and filter index, and the callback for its answer.
 /// </summary>
 internal abstract class FileDialogRequest<TResult>
 {
-    private string _message;
-    private int _delay;
+    private string _filter;
+    private int _filterIndex;
     private Action<TResult> _callback;
 
     public string Title { get; set; }
 
-    public string GetMessage()
+    public string GetFilter()
     {
-        return _message;
+        return _filter;
     }
 
-    public void SetMessage(string message)
+    public void SetFilter(string filter)
     {
-        _message = message;
+        _filter = filter;
     }
 
-    public int GetDelay()
+    public int GetFilterIndex()
     {
-        return _delay;
+        return _filterIndex;
     }
 
-    public void SetDelay(int delay)
+    public void SetFilterIndex(int filterIndex)
     {
-        _delay = delay;
+        _filterIndex = filterIndex;
     }
 
     public Action<TResult> GetCallback()
@@ -43,20 +43,20 @@ internal abstract class FileDialogRequest<TResult>
 }
 
 /// <summary>
-/// Asks for files to open; cancelable allows several files.
+/// Asks for files to open; multiselect allows several files.
 /// </summary>
 internal sealed class ConfirmationMessage : FileDialogRequest<ConfirmationResult>
 {
-    private bool _isCancelable;
+    private bool _multiselect;
 
-    public bool GetIsCancelable()
+    public bool GetMultiselect()
     {
-        return _isCancelable;
+        return _multiselect;
     }
 
-    public void SetIsCancelable(bool isCancelable)
+    public void SetMultiselect(bool multiselect)
     {
-        _isCancelable = isCancelable;
+        _multiselect = multiselect;
     }
 }
 

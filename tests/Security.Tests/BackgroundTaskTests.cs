@@ -24,15 +24,15 @@ public class BackgroundTaskTests
             Status = value;
         }
 
-        public void Confirm(string title, bool isCancelable, string message, int delay,
+        public void Confirm(string title, bool multiselect, string filter, int filterIndex,
             Action<ConfirmationResult> execute)
         {
-            ShowConfirmation(title, isCancelable, message, delay, execute);
+            ShowConfirmation(title, multiselect, filter, filterIndex, execute);
         }
 
-        public void Select(string title, string message, int delay, Action<SaveFileResult> execute)
+        public void Save(string title, string filter, int filterIndex, Action<SaveFileResult> execute)
         {
-            ShowSelection(title, message, delay, execute);
+            ShowSaveFile(title, filter, filterIndex, execute);
         }
 
         public void Choose(string title, bool isCancelable, Action<ChoiceResult> execute)
@@ -162,16 +162,16 @@ public class BackgroundTaskTests
         }
 
         Assert.Equal("Open", sent.Title);
-        Assert.True(sent.GetIsCancelable());
-        Assert.Equal("Text|*.txt", sent.GetMessage());
-        Assert.Equal(2, sent.GetDelay());
+        Assert.True(sent.GetMultiselect());
+        Assert.Equal("Text|*.txt", sent.GetFilter());
+        Assert.Equal(2, sent.GetFilterIndex());
         var answer = new ConfirmationResult();
         sent.GetCallback()(answer);
         Assert.Same(answer, received);
     }
 
     [Fact]
-    public async Task ShowSelectionAndShowChoiceHandTheirAnswersBack()
+    public async Task ShowSaveFileAndShowChoiceHandTheirAnswersBack()
     {
         SaveFileRequest request = null;
         ChoiceMessage choice = null;
@@ -182,7 +182,7 @@ public class BackgroundTaskTests
         try
         {
             var model = new Work();
-            model.Select("Save", "Text|*.txt", 1, result => saved = result);
+            model.Save("Save", "Text|*.txt", 1, result => saved = result);
             model.Choose("Folder", false, result => chosen = result);
         }
         finally
@@ -191,7 +191,7 @@ public class BackgroundTaskTests
         }
 
         Assert.Equal(new object[] { "Save", "Text|*.txt", 1 },
-            new object[] { request.Title, request.GetMessage(), request.GetDelay() });
+            new object[] { request.Title, request.GetFilter(), request.GetFilterIndex() });
         var file = new SaveFileResult();
         file.SetText("report.txt");
         request.GetCallback()(file);

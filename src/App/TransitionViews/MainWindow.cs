@@ -35,10 +35,10 @@ namespace App.TransitionViews
             Messenger.Default.Register<ConfirmationMessage>(this, async message =>
             {
                 OpenFileDialog dialog = new OpenFileDialog();
-                dialog.Filter = message.GetMessage();
-                dialog.FilterIndex = message.GetDelay();
+                dialog.Filter = message.GetFilter();
+                dialog.FilterIndex = message.GetFilterIndex();
                 dialog.Title = message.Title;
-                dialog.Multiselect = message.GetIsCancelable();
+                dialog.Multiselect = message.GetMultiselect();
                 dialog.ValidateNames = true;
 
                 bool? dialogResult = dialog.ShowDialog();
@@ -64,8 +64,8 @@ namespace App.TransitionViews
             Messenger.Default.Register<SaveFileRequest>(this, request =>
             {
                 SaveFileDialog dialog = new SaveFileDialog();
-                dialog.Filter = request.GetMessage();
-                dialog.FilterIndex = request.GetDelay();
+                dialog.Filter = request.GetFilter();
+                dialog.FilterIndex = request.GetFilterIndex();
                 dialog.Title = request.Title;
                 dialog.ValidateNames = true;
 
