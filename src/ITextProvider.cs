@@ -1,15 +1,15 @@
 /// <summary>
-/// IsEmpty is a separate query from the strings it exposes.
+/// IsPortable is a separate query from the strings it exposes.
 /// </summary>
 internal interface ITextProvider
 {
-	string GetTitle();
+	string GetCompanyName();
 
-	string GetMessage();
+	string GetApplicationName();
 
-	bool IsEmpty();
+	bool IsPortable();
 
-	string GetDescription();
+	string GetAppSettingsPath();
 
-	string GetLabel();
+	string GetUserSettingsPath();
 }

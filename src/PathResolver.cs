@@ -16,14 +16,14 @@ internal sealed class PathResolver : ITextProvider
     public PathResolver()
     {
         var str = Path.Combine(Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName), UriResources.adf(-1267397312));
-        // The existence check must run before the branch below, because IsEmpty only returns this
-        // flag.
+        // The existence check must run before the branch below, because IsPortable only returns
+        // this flag.
         checked { SetConfigFileExists(File.Exists(str)); }
         checked
         {
             // When a file sits next to the executable, both paths point at it, so the fallback
             // never leads elsewhere.
-            if (IsEmpty())
+            if (IsPortable())
             {
                 SetResolvedConfigPath(str);
                 SetFallbackConfigPath(str);
@@ -32,23 +32,23 @@ internal sealed class PathResolver : ITextProvider
             {
                 // A null message collapses to an empty segment, so Path.Combine drops that level
                 // instead of throwing.
-                SetResolvedConfigPath(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), GetTitle(), GetMessage() ?? string.Empty, UriResources.adf(-1267397290)));
-                SetFallbackConfigPath(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), GetTitle(), GetMessage() ?? string.Empty, UriResources.adf(-1267397290)));
+                SetResolvedConfigPath(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), GetCompanyName(), GetApplicationName() ?? string.Empty, UriResources.adf(-1267397290)));
+                SetFallbackConfigPath(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), GetCompanyName(), GetApplicationName() ?? string.Empty, UriResources.adf(-1267397290)));
             }
         }
     }
 
-    public string GetTitle()
+    public string GetCompanyName()
     {
         return UriResources.adf(-1267397268);
     }
 
-    public string GetMessage()
+    public string GetApplicationName()
     {
         return UriResources.adf(-1267400587);
     }
 
-    public bool IsEmpty()
+    public bool IsPortable()
     {
         return ConfigFileExists;
     }
@@ -58,7 +58,7 @@ internal sealed class PathResolver : ITextProvider
         ConfigFileExists = value;
     }
 
-    public string GetLabel()
+    public string GetUserSettingsPath()
     {
         return ResolvedConfigPath;
     }
@@ -68,7 +68,7 @@ internal sealed class PathResolver : ITextProvider
         ResolvedConfigPath = value;
     }
 
-    public string GetDescription()
+    public string GetAppSettingsPath()
     {
         return FallbackConfigPath;
     }

@@ -68,10 +68,10 @@ internal sealed class XmlFileSettingsProvider : SettingsProvider
         }
         // The name has to be set before base.Initialize, because it is passed to it as the
         // provider name.
-        this.ApplicationName = this.ApplicationSettingsClass().GetMessage();
+        this.ApplicationName = this.ApplicationSettingsClass().GetApplicationName();
 
-        this.UserFilePath(this.ApplicationSettingsClass().GetLabel());
-        this.AppFilePath(this.ApplicationSettingsClass().GetDescription());
+        this.UserFilePath(this.ApplicationSettingsClass().GetUserSettingsPath());
+        this.AppFilePath(this.ApplicationSettingsClass().GetAppSettingsPath());
 
         base.Initialize(this.ApplicationName, values);
     }

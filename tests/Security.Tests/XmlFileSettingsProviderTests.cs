@@ -43,10 +43,10 @@ public class XmlFileSettingsProviderTests : IDisposable
 
         provider.Initialize("ignored", new NameValueCollection());
 
-        Assert.Equal(resolver.GetMessage(), provider.Name);
-        Assert.Equal(resolver.GetMessage(), provider.ApplicationName);
-        Assert.Equal(resolver.GetLabel(), provider.UserFilePath());
-        Assert.Equal(resolver.GetDescription(), provider.AppFilePath());
+        Assert.Equal(resolver.GetApplicationName(), provider.Name);
+        Assert.Equal(resolver.GetApplicationName(), provider.ApplicationName);
+        Assert.Equal(resolver.GetUserSettingsPath(), provider.UserFilePath());
+        Assert.Equal(resolver.GetAppSettingsPath(), provider.AppFilePath());
     }
 
     // Values are given through PropertyValue: Mono's SettingsPropertyValue re-serializes a dirty
