@@ -23,7 +23,7 @@ internal sealed class BerensHash : BlockHashBase
             {
                 // This is a rotate left by 5, then xor. For example, seed 1 with byte 7 gives 32 ^
                 // 0 ^ 7 = 39.
-                hash = (hash << 5) ^ (hash >> 27) ^ ((byte)each);
+                hash = (hash << 5) ^ (hash >> 27) ^ each;
             }
         }
         return new ValueBuilder(hash);

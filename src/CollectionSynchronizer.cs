@@ -171,7 +171,7 @@ internal sealed class CollectionSynchronizer : IWeakEventListener
 
             // Чистка коллекции.
             case NotifyCollectionChangedAction.Reset:
-                Reset(collection as IList);
+                Reset(collection);
                 break;
         }
     }

@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 internal sealed class Kind28Adapter : AdapterBaseA
 {
     public Kind28Adapter()
-        : base((BlockSize)28)
+        : base(BlockSize.Size28)
     {
     }
 }

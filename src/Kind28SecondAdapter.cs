@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 internal sealed class Kind28SecondAdapter : AdapterBaseB
 {
     public Kind28SecondAdapter()
-        : base((BlockSize)28)
+        : base(BlockSize.Size28)
     {
     }
 }

@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 internal sealed class Kind28ThirdAdapter : AdapterBaseC
 {
     public Kind28ThirdAdapter()
-        : base((BlockSize)28)
+        : base(BlockSize.Size28)
     {
     }
 }
