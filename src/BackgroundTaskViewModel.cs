@@ -183,7 +183,6 @@ public class BackgroundTaskViewModel : ViewModelBase
         // this is cancelling the token
         if (cancellationSource != null)
         {
-            var tokenToCancel = cancellationSource.Token;
             cancellationSource.Cancel();
         }
 
@@ -223,13 +222,13 @@ public class BackgroundTaskViewModel : ViewModelBase
             return;
         }
 
-        CreateDepthTreeViewItems();
+        ResetState();
     }
 
     /// <summary>
     /// Puts the model back where a new one starts: Idle, with no result.
     /// </summary>
-    private void CreateDepthTreeViewItems()
+    private void ResetState()
     {
         Status = TaskStatus.Idle;
         CurrentResultKind = null;
