@@ -39,11 +39,11 @@ public sealed class TaskController
 	public void Resume()
 	{
 		TaskCompletionSource<bool> resumeSetTaskToSet = null;
-		SynchronizationContext pauseCtxToSetResult = null;
+		SynchronizationContext resumeCtxToSetResult = null;
 		lock (syncRoot)
 		{
 			resumeSetTaskToSet = resumeCompletion;
-			pauseCtxToSetResult = resumeContext;
+			resumeCtxToSetResult = resumeContext;
 			resumeCompletion = null;
 			resumeContext = null;
 
@@ -56,7 +56,7 @@ public sealed class TaskController
 		// Complete the task while not holding the lock
 		if (resumeSetTaskToSet != null)
 		{
-			Dispatch(() => resumeSetTaskToSet.TrySetResult(true), pauseCtxToSetResult);
+			Dispatch(() => resumeSetTaskToSet.TrySetResult(true), resumeCtxToSetResult);
 		}
 	}
 
@@ -89,7 +89,7 @@ public sealed class TaskController
 		Task resultTask = CompletedTask;
 
 		TaskCompletionSource<bool> pauseSetTaskToSet = null;
-		SynchronizationContext resumeCtxToSetResult = null;
+		SynchronizationContext pauseCtxToSetResult = null;
 
 		lock (syncRoot)
 		{
@@ -102,7 +102,7 @@ public sealed class TaskController
 			// The pause task completes only once a worker waits, which shows the pause has taken
 			// effect.
 			pauseSetTaskToSet = pauseCompletion;
-			resumeCtxToSetResult = pauseContext;
+			pauseCtxToSetResult = pauseContext;
 			pauseCompletion = null;
 			pauseContext = null;
 		}
@@ -112,7 +112,7 @@ public sealed class TaskController
 		{
 			// Posted to the context captured by PauseAsync, or started as a new task when there
 			// was none, so continuations do not run inline here.
-			Dispatch(() => pauseSetTaskToSet.TrySetResult(true), resumeCtxToSetResult);
+			Dispatch(() => pauseSetTaskToSet.TrySetResult(true), pauseCtxToSetResult);
 		}
 
 		return resultTask;

@@ -36,10 +36,10 @@ namespace App.TransitionViews
             {
                 // Launches a new instance from this process's own executable path. This window
                 // closes only if nothing before the close threw; otherwise it stays open.
-                string patchFileName = Path.GetFullPath(Process.GetCurrentProcess().MainModule.FileName);
-                if (!string.IsNullOrEmpty(patchFileName))
+                string executablePath = Path.GetFullPath(Process.GetCurrentProcess().MainModule.FileName);
+                if (!string.IsNullOrEmpty(executablePath))
                 {
-                    Process.Start(patchFileName);
+                    Process.Start(executablePath);
                 }
                 this.Close();
             }

@@ -13,33 +13,33 @@ namespace App.TransitionViews
         {
             if (value != null && value is string)
             {
-                string sz = (string)value;
+                string text = (string)value;
                 // Defaults to false. A bool parameter is used as is, and a string such as "True"
                 // or "false" is parsed case-insensitively. Any other parameter, or text that fails
                 // to parse, leaves false.
-                bool decimset = false;
+                bool decode = false;
                 if (parameter is bool)
                 {
-                    decimset = (bool)parameter;
+                    decode = (bool)parameter;
                 }
                 else if (parameter is string)
                 {
-                    string parameter_string_value = (string)parameter;
-                    if (!string.IsNullOrEmpty(parameter_string_value))
+                    string parameterText = (string)parameter;
+                    if (!string.IsNullOrEmpty(parameterText))
                     {
-                        Boolean.TryParse(parameter_string_value, out decimset);
+                        Boolean.TryParse(parameterText, out decode);
                     }
                 }
 
                 try
                 {
-                    TextFormatter m = new TextFormatter();
+                    TextFormatter formatter = new TextFormatter();
                     // False calls GetValue and true calls SetValue, both with NineBit. An
                     // exception from either returns null.
-                    if (decimset == false)
-                        return m.GetValue(sz, TextFormatOptions.NineBit);
+                    if (decode == false)
+                        return formatter.GetValue(text, TextFormatOptions.NineBit);
                     else
-                        return m.SetValue(sz, TextFormatOptions.NineBit);
+                        return formatter.SetValue(text, TextFormatOptions.NineBit);
                 }
                 catch (Exception) { }
             }
