@@ -15,18 +15,18 @@ internal sealed class PathResolver : ITextProvider
 
     public PathResolver()
     {
-        var str = Path.Combine(Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName), UriResources.adf(-1267397312));
+        var localConfigPath = Path.Combine(Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName), UriResources.adf(-1267397312));
         // The existence check must run before the branch below, because IsPortable only returns
         // this flag.
-        checked { SetConfigFileExists(File.Exists(str)); }
+        checked { SetConfigFileExists(File.Exists(localConfigPath)); }
         checked
         {
             // When a file sits next to the executable, both paths point at it, so the fallback
             // never leads elsewhere.
             if (IsPortable())
             {
-                SetResolvedConfigPath(str);
-                SetFallbackConfigPath(str);
+                SetResolvedConfigPath(localConfigPath);
+                SetFallbackConfigPath(localConfigPath);
             }
             else
             {

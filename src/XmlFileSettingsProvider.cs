@@ -246,44 +246,44 @@ internal sealed class XmlFileSettingsProvider : SettingsProvider
     private void AppendPropertyValue(
         XDocument doc, SettingsPropertyValue val)
     {
-        XElement xold = doc.Element("settings");
+        XElement root = doc.Element("settings");
 
-        if (xold == null)
+        if (root == null)
         {
             // An XDocument may hold only one root element, so any other content is cleared before
             // the settings root is added.
             doc.RemoveNodes();
-            doc.Add(xold = new XElement("settings"));
+            doc.Add(root = new XElement("settings"));
         }
 
-        XElement xnew = null;
+        XElement section = null;
 
         if (_AppSettingAttributeFound(val.Property))
         {
-            xnew = xold.Element("applicationSettings");
-            if (xnew == null)
+            section = root.Element("applicationSettings");
+            if (section == null)
             {
-                xold.Add(xnew = new XElement("applicationSettings"));
+                root.Add(section = new XElement("applicationSettings"));
             }
         }
         else
         {
-            xnew = xold.Element("userSettings");
-            if (xnew == null)
+            section = root.Element("userSettings");
+            if (section == null)
             {
-                xold.Add(xnew = new XElement("userSettings"));
+                root.Add(section = new XElement("userSettings"));
             }
         }
 
         // This finds or creates the setting, so saving the same name again overwrites its value
         // instead of adding a duplicate.
-        XElement x = xnew.Elements("setting")
+        XElement x = section.Elements("setting")
             .Where(elm => elm.Attribute("name").Value == val.Name)
             .SingleOrDefault();
 
         if (x == null)
         {
-            xnew.Add(x = new XElement("setting"));
+            section.Add(x = new XElement("setting"));
             x.SetAttributeValue("name", val.Name);
         }
 
