@@ -36,6 +36,6 @@ internal abstract class BlockHashAlgorithm : SizedBufferBase
 
     protected override byte[] GetDigestBytes()
     {
-        return LittleEndianReader.ToBytes(zz, 0, GetCount() / 4);
+        return LittleEndianReader.ToBytes(zz, 0, GetHashSize() / 4);
     }
 }

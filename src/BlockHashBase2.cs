@@ -22,9 +22,9 @@ internal abstract class BlockHashBase2 : IValueWriter
 
     public string Name => GetType().Name;
 
-    public int GetSize() => blockSize;
+    public int GetBlockSize() => blockSize;
 
-    public int GetCount() => hashSize;
+    public int GetHashSize() => hashSize;
 
     public abstract void Flush();
 

@@ -9,9 +9,9 @@ internal interface IValueWriter
 {
 	string Name { get; }
 
-	int GetSize();
+	int GetBlockSize();
 
-	int GetCount();
+	int GetHashSize();
 
 	ValueBuilder Append(object value);
 

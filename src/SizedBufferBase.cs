@@ -1,9 +1,9 @@
 using System;
 
 /// <summary>
-/// Base of the block hashes: written bytes are gathered into blocks of GetSize() bytes, and each
-/// full block goes to ProcessBlock. The constructor does not call Flush; a subclass calls it once
-/// its own arrays exist.
+/// Base of the block hashes: written bytes are gathered into blocks of GetBlockSize() bytes, and
+/// each full block goes to ProcessBlock. The constructor does not call Flush; a subclass calls it
+/// once its own arrays exist.
 /// </summary>
 internal abstract class SizedBufferBase : BlockHashBase2
 {
@@ -33,12 +33,12 @@ internal abstract class SizedBufferBase : BlockHashBase2
         ByteCount += (ulong)cbSize;
         while (cbSize > 0)
         {
-            int taken = Math.Min(cbSize, GetSize() - bufferCount);
+            int taken = Math.Min(cbSize, GetBlockSize() - bufferCount);
             Buffer.BlockCopy(array, ibStart, buffer, bufferCount, taken);
             bufferCount += taken;
             ibStart += taken;
             cbSize -= taken;
-            if (bufferCount == GetSize())
+            if (bufferCount == GetBlockSize())
             {
                 ProcessBlock(buffer, 0);
                 bufferCount = 0;

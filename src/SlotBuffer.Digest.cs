@@ -12,14 +12,14 @@ internal abstract partial class SlotBuffer : SizedBufferBase, ISlotSource, IBuff
 	protected override void ApplyPadding() {
 		// Length is counted in bits, so 3 bytes written gives 24.
 		var bitLengthOfOutput = this.ByteCount * 8UL;
-		int metadataPadding = GetSize() - HashAlgorithmInfo.GetLengthSize();
+		int metadataPadding = GetBlockSize() - HashAlgorithmInfo.GetLengthSize();
 		var targetPartitionSize = new byte[metadataPadding + (64 / 8)];
 		// The first padding byte is 0x80, the single 1 bit that starts SHA-2 padding.
 		targetPartitionSize[0] = 128;
 		LittleEndianReader.WriteUInt64(bitLengthOfOutput, targetPartitionSize, metadataPadding);
 		metadataPadding += (64 / 8);
-		Write(targetPartitionSize, 0, GetSize() - HashAlgorithmInfo.GetLengthSize());
-		if (GetCount() <= 32) {
+		Write(targetPartitionSize, 0, GetBlockSize() - HashAlgorithmInfo.GetLengthSize());
+		if (GetHashSize() <= 32) {
 			ProcessBlock(targetPartitionSize, metadataPadding - (64 / 8));
 			cursor *= 2;
 			spareSlots = Constants64;
@@ -32,9 +32,9 @@ internal abstract partial class SlotBuffer : SizedBufferBase, ISlotSource, IBuff
 		}
 	}
 	protected override byte[] GetDigestBytes() {
-		var g = new byte[GetCount()];
+		var g = new byte[GetHashSize()];
 		// A 48-byte digest takes only 12 of the 16 words, the ones listed in trims, in that order.
-		if (GetCount() == 48) {
+		if (GetHashSize() == 48) {
 			int[] trims = {
 			0,
 			1,
@@ -58,8 +58,8 @@ internal abstract partial class SlotBuffer : SizedBufferBase, ISlotSource, IBuff
 			}
 		}
 		else {
-			// Other lengths take the first GetCount()/4 words, so 28 bytes gives words 0 to 6.
-			for (int i = 0; i < (GetCount() / 4); i++) {
+			// Other lengths take the first GetHashSize()/4 words, so 28 bytes gives words 0 to 6.
+			for (int i = 0; i < (GetHashSize() / 4); i++) {
 				g[i * 4 + 0] = (byte)(doubleSlots[i] >> 24);
 				g[i * 4 + 1] = (byte)(doubleSlots[i] >> 16);
 				g[i * 4 + 2] = (byte)(doubleSlots[i] >> 8);
@@ -69,20 +69,20 @@ internal abstract partial class SlotBuffer : SizedBufferBase, ISlotSource, IBuff
 		return g;
 	}
 	public override void Flush() {
-		// cursor starts at three quarters of GetSize(), so 64 gives 48.
-		cursor = GetSize() * 3 / 4;
+		// cursor starts at three quarters of GetBlockSize(), so 64 gives 48.
+		cursor = GetBlockSize() * 3 / 4;
 		spareSlots = Constants32;
 		// Lengths other than 28, 32, 48 or 64 leave doubleSlots as it was.
-		if (GetCount() == 28) {
+		if (GetHashSize() == 28) {
 			Array.Copy(Initial224, doubleSlots, 8);
 		}
-		else if (GetCount() == 32) {
+		else if (GetHashSize() == 32) {
 			Array.Copy(Initial256, doubleSlots, 8);
 		}
-		else if (GetCount() == 48) {
+		else if (GetHashSize() == 48) {
 			Array.Copy(Initial384, doubleSlots, 16);
 		}
-		else if (GetCount() == 64) {
+		else if (GetHashSize() == 64) {
 			Array.Copy(Initial512, doubleSlots, 16);
 		}
 		base.Flush();

@@ -27,9 +27,9 @@ internal sealed class SpongeCore : SizedBufferBase, ISlotSource, IBufferReader, 
 
     protected override void ApplyPadding()
     {
-        // Always 1 to GetSize() bytes, so a message already on a block boundary gets a whole extra
-        // block. With a size of 12, 20 bytes written gives 4.
-        int length = GetSize() - (int)ByteCount % GetSize();
+        // Always 1 to GetBlockSize() bytes, so a message already on a block boundary gets a whole
+        // extra block. With a size of 12, 20 bytes written gives 4.
+        int length = GetBlockSize() - (int)ByteCount % GetBlockSize();
         byte[] padding = new byte[length];
         padding[0] = 1;
         Write(padding, 0, length);
@@ -42,11 +42,11 @@ internal sealed class SpongeCore : SizedBufferBase, ISlotSource, IBufferReader, 
 
     protected override byte[] GetDigestBytes()
     {
-        uint[] output = new uint[GetCount() / 4];
-        for (int i = 0; i < GetCount() / 8; i++)
+        uint[] output = new uint[GetHashSize() / 4];
+        for (int i = 0; i < GetHashSize() / 8; i++)
         {
             Round();
-            // Each round yields mill[1] and mill[2], which is 8 bytes, hence GetCount()/8 rounds.
+            // Each round yields mill[1] and mill[2], which is 8 bytes, hence GetHashSize()/8 rounds.
             Array.Copy(mill, 1, output, i * 2, 2);
         }
         return LittleEndianReader.ToBytes(output, 0, -1);
@@ -54,7 +54,7 @@ internal sealed class SpongeCore : SizedBufferBase, ISlotSource, IBufferReader, 
 
     protected override void ProcessBlock(byte[] data, int offset)
     {
-        uint[] words = LittleEndianReader.ToUInt32Array(data, offset, GetSize());
+        uint[] words = LittleEndianReader.ToUInt32Array(data, offset, GetBlockSize());
         for (int i = 0; i < 3; i++)
         {
             mill[i + 16] ^= words[i];
