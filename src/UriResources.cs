@@ -7,6 +7,6 @@ internal static class UriResources
 {
     public static string adf(int key)
     {
-        return "Resource" + ((long)key).ToString(CultureInfo.InvariantCulture).TrimStart('-') + ".xaml";
+        return "Resource" + key.ToString(CultureInfo.InvariantCulture).TrimStart('-') + ".xaml";
     }
 }

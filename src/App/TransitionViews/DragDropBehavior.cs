@@ -47,8 +47,6 @@ namespace App.TransitionViews
 
         private static void OnPreviewDragOver(object sender, DragEventArgs e)
         {
-            GetDragDrop((DependencyObject)sender);
-
             // Handling the preview for files or text stops inner controls, such as a TextBox, from
             // claiming the drag first.
             if (e.Data.GetDataPresent(DataFormats.FileDrop))
@@ -94,8 +92,6 @@ namespace App.TransitionViews
 
         private static void OnDragOver(object sender, DragEventArgs e)
         {
-            GetDragDrop((DependencyObject)sender);
-
             // Copy is shown for any payload, though OnDrop ignores formats other than files or
             // text.
             e.Effects = DragDropEffects.Copy;
